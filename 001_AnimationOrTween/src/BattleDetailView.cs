@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members beyond those inherited from GUIPanel.
+/// </summary>
+public class BattleDetailView : GUIPanel {
+}

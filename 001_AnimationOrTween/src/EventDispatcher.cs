@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+    /// <summary>
+    /// Routes named events to listener objects. Each event name maps to a table keyed by listener
+    /// object, so an object has at most one entry per event.
+    /// </summary>
+    public class EventDispatcher
+    {
+        //隐藏的Listener
+        private System.Collections.Hashtable listeners;
+        private System.Collections.ArrayList buffRemove;
+        private bool isSync;
+        private object callback;
+        private string method;
+        public class Command{
+            public string eventName;
+            public Object obj;
+            public Command(string eventName,Object obj) {
+                this.eventName = eventName;
+                this.obj = obj;
+            }
+
+        }
+        public EventDispatcher()
+        {
+            listeners = new System.Collections.Hashtable();
+            buffRemove = new System.Collections.ArrayList();
+            // Every instance joins a static list so RemoveAllListener can clear them all at once.
+            EventDispatcher.allEventDispatcher.Add(this);
+        }
+        private static System.Collections.ArrayList allEventDispatcher = new System.Collections.ArrayList();
+        /// <summary>
+        /// One-shot: runs after the next dispatch of an event that has listeners, then is cleared.
+        /// </summary>
+        public void setCallback(object obj,string method) {
+            this.callback = obj;
+            this.method = method;
+        }
+        public static void RemoveAllListener() {
+            int j = allEventDispatcher.Count;
+            for (int i = 0; i < j; i++) {
+                EventDispatcher e = allEventDispatcher[i] as EventDispatcher;
+                e.removeAll();
+            }
+        }
+
+        /// <summary>
+        /// Uses Hashtable.Add directly, so adding the same object twice for one event throws,
+        /// unlike the other overloads.
+        /// </summary>
+        public void addEventListener(EventListener e){
+            if (!listeners.Contains(e.eventName))
+            {
+                listeners.Add(e.eventName, new System.Collections.Hashtable());
+            }
+            (listeners[e.eventName] as System.Collections.Hashtable).Add(e.listener.obj, e.listener);
+        }
+        public void addEventListener(string eventName,IEventListener obj)
+        {
+            if (!listeners.Contains(eventName))
+            {
+                listeners.Add(eventName, new System.Collections.Hashtable());
+            }
+            // Re-adding an object replaces its entry instead of duplicating it.
+            if (!(listeners[eventName] as System.Collections.Hashtable).Contains(obj))
+            {
+                (listeners[eventName] as System.Collections.Hashtable).Add(obj, new Listener(string.Empty, obj));
+            }
+            else {
+                System.Collections.Hashtable listen = listeners[eventName] as System.Collections.Hashtable;
+                listen.Remove(obj);
+                listen.Add(obj, new Listener(string.Empty,obj));
+            }
+        }
+        public void addEventListener(string eventName, string function, object obj)
+        {
+            if (!listeners.Contains(eventName)) {
+                listeners.Add(eventName, new System.Collections.Hashtable());
+            }
+            // function is a method name, resolved by reflection only at dispatch time.
+            if (!(listeners[eventName] as System.Collections.Hashtable).Contains(obj))
+            {
+                (listeners[eventName] as System.Collections.Hashtable).Add(obj, new Listener(function,obj));
+            }
+            else {
+                System.Collections.Hashtable listen = listeners[eventName] as System.Collections.Hashtable;
+                listen.Remove(obj);
+                listen.Add(obj, new Listener(function,obj));
+            }
+            //给eventName加上responder 引用使用obj 的方法function;
+        }
+        public bool hasListener() {
+            return listeners.Count > 0;
+        }
+        public void removeAll() {
+            // Replaces the tables instead of clearing them, so a dispatch already looping keeps
+            // iterating its old values; queued removals are dropped.
+            listeners = new System.Collections.Hashtable();
+            buffRemove = new System.Collections.ArrayList();
+        }
+        public bool removeEventListener(string eventName,object obj) {
+            if (!listeners.Contains(eventName))
+            {
+                return false;
+            }
+            else
+            {
+                // While dispatching, the table is being enumerated, so the removal is queued for
+                // after the loop; false here means deferred, not absent.
+                if (isSync)
+                {
+                    buffRemove.Add(new Command(eventName,obj));
+                    return false;
+                }
+                else {
+                    System.Collections.Hashtable listen = listeners[eventName] as System.Collections.Hashtable;
+                    listen.Remove(obj);
+                    // Empty per-event tables are dropped so hasListener counts only events that
+                    // still have listeners.
+                    if (listen.Count == 0)
+                    {
+                        listeners.Remove(eventName);
+                    }
+
+                }                
+                return true;
+            }
+
+        }
+
+        
+        private void doBuffRemove() {
+            int num = buffRemove.Count;
+            // Runs with isSync false, so each queued removal applies at once.
+            for (int i = 0; i < num; i++) {
+                Command c = buffRemove[i] as Command;
+                removeEventListener(c.eventName,c.obj);
+
+            }
+            buffRemove = new System.Collections.ArrayList();
+        }
+        public void dispatchEvent(Occurrence o) {
+            if (!listeners.Contains(o.name))
+            {
+                return;
+            }
+            string eventName = o.name;
+            Object arg = o.arg;
+            System.Collections.Hashtable ht = listeners[eventName] as System.Collections.Hashtable;
+            System.Collections.ICollection c = ht.Values;
+            // Set before enumerating; removals made by handlers are queued instead of changing the
+            // collection mid-loop.
+            isSync = true;
+            foreach(Listener l in c){
+                System.Type t = l.obj.GetType();
+                // Public method looked up by name; only the reflection paths below use it.
+                System.Reflection.MethodInfo m = t.GetMethod(l.function);
+                Object[] argObj = new Object[]{arg};
+                // Without an argument: IEventListener gets the event name, a MonoBehaviour is
+                // scheduled through Invoke instead of called at once, anything else gets a
+                // reflected call.
+                if (arg == null)
+                {
+                    if (l.obj is IEventListener)
+                    {
+                        //回调函数
+                        (l.obj as IEventListener).getEvent(eventName);
+                    }
+                    else if (l.obj is UnityEngine.MonoBehaviour)
+                    {
+
+                        (l.obj as UnityEngine.MonoBehaviour).Invoke(l.function, 0);
+                    }
+                    else
+                    { 
+                        m.Invoke(l.obj, null); 
+                    }
+                }
+                else {
+                    // With an argument, SendMessage calls every method of that name on all
+                    // components of the GameObject.
+                    if (l.obj is UnityEngine.MonoBehaviour)
+                    {
+                        if(l.obj == null){
+                            UnityEngine.MonoBehaviour.print(l.function + " arg :" + arg + "  obj null");
+                        }
+                        (l.obj as UnityEngine.MonoBehaviour).SendMessage(l.function, arg);
+                    }
+                    else {
+                        m.Invoke(l.obj, argObj); 
+                    }
+                }
+
+                
+            }
+            isSync = false;
+            if (buffRemove.Count > 0)
+            {
+                doBuffRemove();
+            }
+            // Runs after queued removals, so the callback sees the listener set as it stands after
+            // dispatch.
+            excuteCallback();
+        }
+        private void excuteCallback() {
+            if (callback != null)
+            {
+                StringMethod.invoke(callback, method);
+                callback = null;
+            }
+             
+        }
+    }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Panel with no behaviour beyond GUIPanel.
+/// </summary>
+public class ExploreView : GUIPanel {
+
+}

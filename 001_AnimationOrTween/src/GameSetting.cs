@@ -1,0 +1,36 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class GameSetting
+{
+    public bool soundOn = true;
+    public float scale = 1;
+    public static GameSetting instance;
+
+    public static void load()
+    {
+        var o = FileHandler.load("set.ting",typeof(GameSetting));
+        // A null load result falls back to defaults: sound on, scale 1.
+        if (o == null)
+        {
+            instance = new GameSetting();
+        }
+        else
+        {
+            instance = (GameSetting)o;
+        }
+    }
+
+    public static void save()
+    {
+        FileHandler.write("set.ting",GameSetting.instance);
+    }
+
+    internal static bool getSoundOn()
+    {
+        // Reloads from file on every call, replacing instance and dropping any unsaved changes.
+        load();
+        return instance.soundOn;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Called to advance time-based state by one step.
+/// </summary>
+public interface IEventTime
+{
+		void TimePass ();
+}
