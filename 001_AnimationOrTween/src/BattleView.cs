@@ -252,7 +252,7 @@ public class BattleView : GUIPanel {
 			flying.transform.position = reciver.transform.position;
 			// 0.86 s covers the "kan" animation before the next step starts.
 			next(0.86f);
-		} else if (unitType == Unit.Type.Koushui || unitType == Unit.Type.None) {
+		} else if (unitType == Unit.Type.Koushui || unitType == Unit.Type.Infantry) {
 			next(0.9f);
 			actor.transform.Find("model").animation.Play("kan");
 			shoot(actor, getReciver(action));

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Building;
+using static Building;
 
 /// <summary>
 /// Static rule tables for buildings, filled once by the static constructor on first use of the

@@ -12,4 +12,9 @@
         {
             this.sim = sim;
         }
+
+        public string getMissionDescription()
+        {
+            return string.Empty;
+        }
     }

@@ -16,10 +16,10 @@ public class Title : MonoBehaviour {
 		GameSetting.save();
 		if(GameSetting.instance.soundOn){
 			ClickSound.soundOn();
-			transform.Find("soundbtn").GetComponent<UIButton>().normalSprite = "laba_kai";
+			transform.Find("sound").GetComponent<UIButton>().normalSprite = "laba_kai";
 		}else{
 			ClickSound.soundOff();
-			transform.Find("soundbtn").GetComponent<UIButton>().normalSprite = "laba_guan";
+			transform.Find("sound").GetComponent<UIButton>().normalSprite = "laba_guan";
 		}
 	}
 	void Start () {
