@@ -115,6 +115,9 @@ public static class Prefabs
 		if (!registered.Add(path)) return;
 		GUISkin s = new GUISkin();
 		s.name = path.Substring(path.LastIndexOf('/') + 1);
+		// A blank skin with the custom style slots the game's GUI code indexes (up to 36).
+		s.customStyles = new GUIStyle[40];
+		for (int i = 0; i < s.customStyles.Length; i++) s.customStyles[i] = new GUIStyle();
 		Engine.AddResource(path, s);
 	}
 

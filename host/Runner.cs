@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 
@@ -39,6 +40,7 @@ public class CommandRunner
 		line = line.Trim();
 		if (line.Length == 0 || line.StartsWith("#")) return;
 		output.WriteLine("> " + line);
+		lastError = null;
 		string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		string rest = line.Substring(words[0].Length).Trim();
 		try
@@ -53,6 +55,11 @@ public class CommandRunner
 		catch (IndexOutOfRangeException)
 		{
 			output.WriteLine("bad arguments for " + words[0]);
+			return;
+		}
+		catch (Exception e)
+		{
+			report(e);
 			return;
 		}
 		run(settle);
@@ -71,7 +78,7 @@ public class CommandRunner
 			case "tap":
 				return tap(rest);
 			case "guiclick":
-				press(new Vector3(float.Parse(args[0]), Screen.height - float.Parse(args[1]), 0));
+				press(new Vector3(number(args[0]), Screen.height - number(args[1]), 0));
 				return true;
 			case "type":
 				Engine.typedText = rest;
@@ -90,13 +97,13 @@ public class CommandRunner
 				frame();
 				return true;
 			case "drag":
-				drag(new Vector2(float.Parse(args[0]), float.Parse(args[1])), new Vector2(float.Parse(args[2]), float.Parse(args[3])));
+				drag(new Vector2(number(args[0]), number(args[1])), new Vector2(number(args[2]), number(args[3])));
 				return true;
 			case "pinch":
-				pinch(float.Parse(args[0]));
+				pinch(number(args[0]));
 				return true;
 			case "wait":
-				run(float.Parse(args[0]));
+				run(number(args[0]));
 				return true;
 			case "load":
 				if (!Scenes.names.Contains(rest))
@@ -113,6 +120,11 @@ public class CommandRunner
 		}
 		output.WriteLine("unknown command " + name + " (commands: show, click, tap, guiclick, type, key, drag, pinch, wait, load, quit)");
 		return false;
+	}
+
+	static float number(string text)
+	{
+		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>NGUI's click: the camera sends OnClick to the object under the pointer.</summary>
@@ -228,30 +240,37 @@ public class CommandRunner
 	/// <summary>Like Unity, an exception in the game's code is reported and the game goes on.</summary>
 	void guard(Action action)
 	{
+		Engine.lastException = null;
 		try
 		{
 			action();
 		}
 		catch (Exception e)
 		{
-			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			Console.WriteLine(e);
-			MethodBase at = new System.Diagnostics.StackTrace(e).GetFrames().Select(f => f.GetMethod())
-				.FirstOrDefault(m => m != null && m.DeclaringType != null && m.DeclaringType.Assembly == typeof(Sim).Assembly);
-			string text = "error: " + e.GetType().Name + ": " + e.Message + (at != null ? " (in " + at.DeclaringType.Name + "." + at.Name + ")" : "");
-			if (text != lastError) output.WriteLine(text);
-			lastError = text;
+			report(e);
 		}
+		if (Engine.lastException != null) report(Engine.lastException);
+	}
+
+	/// <summary>Writes the exception to the log and one line to the screen (a repeat of the last
+	/// line is not written again, so a failing Update doesn't flood it).</summary>
+	void report(Exception e)
+	{
+		while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+		Console.WriteLine(e);
+		MethodBase at = new System.Diagnostics.StackTrace(e).GetFrames().Select(f => f.GetMethod())
+			.FirstOrDefault(m => m != null && m.DeclaringType != null && m.DeclaringType.Assembly == typeof(Sim).Assembly);
+		string text = "error: " + e.GetType().Name + ": " + e.Message + (at != null ? " (in " + at.DeclaringType.Name + "." + at.Name + ")" : "");
+		if (text != lastError) output.WriteLine(text);
+		lastError = text;
 	}
 
 	// ---- the screen as text ----
 
-	static readonly FieldInfo worldObjects = typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static);
-
 	/// <summary>The objects in the world (not the prefabs), as Unity's player sees them.</summary>
 	public static List<GameObject> world()
 	{
-		return new List<GameObject>((List<GameObject>)worldObjects.GetValue(null));
+		return Engine.world;
 	}
 
 	/// <summary>The scene's name, what each active NGUI object shows (by path), the map, and what
@@ -259,6 +278,10 @@ public class CommandRunner
 	public void show()
 	{
 		output.WriteLine("scene " + Application.loadedLevelName + ", volume " + AudioListener.volume);
+		Camera cam = Camera.main;
+		if (cam != null)
+			output.WriteLine("camera at " + (cam.transform.position.x + 0f).ToString("0.##") + " " + (cam.transform.position.y + 0f).ToString("0.##")
+				+ ", size " + cam.orthographicSize.ToString("0.##"));
 		foreach (GameObject go in world().Where(o => o.transform.parent == null)) showTree(go.transform, go.name);
 		showMap();
 		foreach (GUICall call in Engine.guiCalls) output.WriteLine("gui " + call);
@@ -274,6 +297,10 @@ public class CommandRunner
 		if (b != null) parts.Add("button " + b.normalSprite);
 		else if (s != null && s.alpha > 0 && !string.IsNullOrEmpty(s.spriteName)) parts.Add("sprite " + s.spriteName);
 		if (l != null && l.alpha > 0 && !string.IsNullOrEmpty(l.text)) parts.Add("label \"" + l.text.Replace("\n", "\\n") + "\"");
+		Renderer r = t.GetComponent<Renderer>();
+		if (r != null && r.enabled && r.material.mainTexture != null) parts.Add("picture " + r.material.mainTexture.name);
+		Animation a = t.GetComponent<Animation>();
+		if (a != null && a.playing != null) parts.Add("plays " + a.playing);
 		if (parts.Count > 0) output.WriteLine(path + "  " + string.Join("  ", parts));
 		for (int i = 0; i < t.childCount; i++) showTree(t.GetChild(i), path + "/" + t.GetChild(i).name);
 	}

@@ -35,6 +35,8 @@ namespace UnityEngine
         public static List<Touch> touches = new List<Touch>();
         public static string typedText;
         public static List<GUICall> guiCalls = new List<GUICall>();
+        public static Exception lastException;
+        public static List<GameObject> world { get { return new List<GameObject>(objects); } }
         internal static bool[] buttons = new bool[3], lastButtons = new bool[3];
         internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
 
@@ -43,7 +45,7 @@ namespace UnityEngine
             foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear(); destroyQueue.Clear(); delayedDestroys.Clear(); pending.Clear(); deferring = 0;
             scenes.Clear(); resources.Clear(); levelToLoad = null; drawing.Clear(); guiCalls.Clear();
-            mousePosition = Vector3.zero; touches.Clear(); typedText = null;
+            mousePosition = Vector3.zero; touches.Clear(); typedText = null; lastException = null;
             buttons = new bool[3]; lastButtons = new bool[3]; keys.Clear(); lastKeys.Clear();
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.frameCount = 0;
             Screen.width = 1024; Screen.height = 768;
@@ -113,6 +115,9 @@ namespace UnityEngine
                 foreach (Routine r in b.routines.ToArray()) if (b.gameObject.live && r.wake <= Time.time && r.wakeFrame <= Time.frameCount && b.routines.Contains(r)) r.step();
             }
             foreach (MonoBehaviour b in behaviours()) if (b.started) call(b, "LateUpdate", null, false);
+            // Unity destroys what the update loop destroyed before rendering, so it draws no OnGUI.
+            foreach (Object o in destroyQueue.ToArray()) if (o) o.destroyNow();
+            destroyQueue.Clear();
             drawing = new List<GUICall>();
             foreach (MonoBehaviour b in behaviours()) if (b.started) call(b, "OnGUI", null, false);
             guiCalls = drawing;
@@ -196,15 +201,52 @@ namespace UnityEngine
                     for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                         foreach (FieldInfo f in t.GetFields(Any))
                         {
-                            if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                            object v = f.GetValue(pair.Key), mapped;
-                            f.SetValue(pair.Value, v != null && map.TryGetValue(v, out mapped) ? mapped : v);
+                            if (serialized(f)) f.SetValue(pair.Value, copyValue(f.GetValue(pair.Key), map));
                         }
                 }
             }
             finally { deferring--; }
             flush();
             return original is Component ? (Object)map[original] : copy;
+        }
+
+        // The fields Unity serializes, and so copies on Instantiate: public or [SerializeField], of a
+        // type it can serialize.
+        static bool serialized(FieldInfo f)
+        {
+            return (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && !f.IsStatic && !f.IsInitOnly && serializable(f.FieldType);
+        }
+
+        static bool serializable(Type t)
+        {
+            if (t.IsArray) return serializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return serializable(t.GetGenericArguments()[0]);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+                || (t.Namespace == "UnityEngine" && t.IsValueType) || (t.IsSerializable && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t));
+        }
+
+        static object copyValue(object v, Dictionary<object, object> map)
+        {
+            object mapped;
+            if (v == null || v is string || v.GetType().IsValueType) return v;
+            if (v is Object) return map.TryGetValue(v, out mapped) ? mapped : v;
+            if (v is Array)
+            {
+                Array a = (Array)((Array)v).Clone();
+                for (int i = 0; i < a.Length; i++) a.SetValue(copyValue(a.GetValue(i), map), i);
+                return a;
+            }
+            if (v is IList)
+            {
+                IList l = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object e in (IList)v) l.Add(copyValue(e, map));
+                return l;
+            }
+            object copy = v.GetType().GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(v.GetType())
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(v.GetType());
+            for (Type t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Any)) if (serialized(f)) f.SetValue(copy, copyValue(f.GetValue(v), map));
+            return copy;
         }
 
         static GameObject copyTree(GameObject source, Dictionary<object, object> map)
@@ -254,7 +296,15 @@ namespace UnityEngine
             MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == 0
                 || (withValue && (value == null ? !m.GetParameters()[0].ParameterType.IsValueType : m.GetParameters()[0].ParameterType.IsInstanceOfType(value))));
             if (method == null) return false;
-            object result = method.Invoke(target, method.GetParameters().Length == 0 ? null : new object[] { value });
+            object result;
+            try { result = method.Invoke(target, method.GetParameters().Length == 0 ? null : new object[] { value }); }
+            catch (TargetInvocationException e)
+            {
+                // Unity logs an exception thrown by a script's message and goes on with the frame.
+                lastException = e.InnerException;
+                Debug.Log(e.InnerException);
+                return true;
+            }
             if (result is IEnumerator && b != null) b.StartCoroutine((IEnumerator)result);
             return true;
         }
