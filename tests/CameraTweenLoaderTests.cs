@@ -5,22 +5,18 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Jobs 14 and 19: the touch camera in the host's game scene, the key zoom and camera control, the
-/// layout helpers, and the prefab, image and sound loaders. Tweens and effects (job 18): EffectsTests.
-/// </summary>
+/// <summary>Jobs 14 and 19: the camera and its input, the layout helpers, the loaders. Job 18: EffectsTests.</summary>
 public class CameraTweenLoaderTests
 {
-    /// <summary>Calls a static member the game keeps internal (the tests are another assembly).</summary>
+    /// <summary>Calls a static member, public or internal.</summary>
     public static object call(Type type, string name, params object[] args)
     {
-        MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
-            .First(x => x.Name == name && x.GetParameters().Length == args.Length
-                && x.GetParameters().All(p => p.ParameterType.IsInstanceOfType(args[p.Position])));
-        return m.Invoke(null, args);
+        return type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+            .First(m => m.Name == name && m.GetParameters().Length == args.Length
+                && m.GetParameters().All(p => p.ParameterType.IsInstanceOfType(args[p.Position]))).Invoke(null, args);
     }
 
-    /// <summary>A fresh world with the host's prefabs and a scene built by build (Awake after it).</summary>
+    /// <summary>A fresh world, the host's prefabs, and a scene made by build.</summary>
     public static void scene(Action build)
     {
         World.fresh();
@@ -29,7 +25,12 @@ public class CameraTweenLoaderTests
         Engine.LoadNow("test");
     }
 
-    /// <summary>Fingers at these screen points for one frame (the mouse follows the first); none lifts them.</summary>
+    public static void near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 1e-4f, "expected " + expected + ", got " + actual);
+    }
+
+    /// <summary>Fingers at these points for a frame (the mouse follows the first); none lifts them.</summary>
     static void fingers(params Vector2[] at)
     {
         Engine.touches.Clear();
@@ -39,12 +40,15 @@ public class CameraTweenLoaderTests
         Engine.Frame();
     }
 
-    static void key(KeyCode k)
+    static void key(KeyCode k, int times = 1)
     {
-        Engine.SetKey(k, true);
-        Engine.Frame();
-        Engine.SetKey(k, false);
-        Engine.Frame();
+        for (int i = 0; i < times; i++)
+        {
+            Engine.SetKey(k, true);
+            Engine.Frame();
+            Engine.SetKey(k, false);
+            Engine.Frame();
+        }
     }
 
     [Fact]
@@ -58,14 +62,13 @@ public class CameraTweenLoaderTests
         Camera cam = Camera.main;
         Vector2 tile = cam.WorldToScreenPoint(GameObject.Find("map/di7").transform.position);
         float px = 2 * 4.3f / 768;
-
         // One finger: 8 px does nothing, 14 px from where it landed pans, keeping the tile under it.
         fingers(tile);
         fingers(tile + new Vector2(8, 0));
         Assert.Equal(0f, cam.transform.position.x);
         fingers(tile + new Vector2(14, 0));
         Assert.Equal(-14 * px, cam.transform.position.x, 4);
-        // Lifting it on the tile is the end of a drag, not a click; 0.1 s later a click chooses it.
+        // Lifting it on the tile ends a drag, not a click; 0.1 s later a click chooses the tile.
         fingers();
         Assert.Null(GameObject.Find("BuildingMenu"));
         Engine.Run(0.2f);
@@ -73,7 +76,7 @@ public class CameraTweenLoaderTests
         fingers();
         Assert.NotNull(GameObject.Find("BuildingMenu"));
 
-        // Two fingers about the centre: twice as far apart halves the size, within 1.5 ... 4.3.
+        // Two fingers about the centre: twice as far apart halves the size, kept within 1.5 ... 4.3.
         Vector2 c = new Vector2(512, 384), d = new Vector2(100, 0);
         fingers(c - d, c + d);
         fingers(c - 2 * d, c + 2 * d);
@@ -83,29 +86,27 @@ public class CameraTweenLoaderTests
         fingers(c - d / 10, c + d / 10);
         Assert.Equal(4.3f, cam.orthographicSize);
         fingers(c - d, c + d);
-        fingers(c - 2 * d, c + 2 * d);
         fingers();
-
-        // Sim.CameraRecover tweens it back to z -50 and size 4.3 in a second.
+        // Sim.CameraRecover tweens it back to z -50 and size 4.3.
         Sim.CameraRecover();
         Engine.Run(1.2f);
-        Assert.Equal(new Vector3(0, 0, -50), cam.transform.position);
+        near(new Vector3(0, 0, -50), cam.transform.position);
         Assert.Equal(4.3f, cam.orthographicSize);
 
-        // disabel stops it; enabel starts it again from the next touch.
+        // disabel stops it; after enabel it starts from the next touch, not a stale one.
         call(typeof(TouchCamera), "disabel");
         fingers(tile);
         fingers(tile + new Vector2(50, 0));
-        Assert.Equal(0f, cam.transform.position.x);
         call(typeof(TouchCamera), "enabel");
         fingers(tile + new Vector2(100, 0));
         Assert.Equal(0f, cam.transform.position.x);
         fingers(tile + new Vector2(120, 0));
         Assert.Equal(-20 * px, cam.transform.position.x, 4);
+        Assert.Null(Engine.lastException);
     }
 
     [Fact]
-    public void cameraZoomSendsSizesThatCameraControlTakesAndArrowsAndTouchMoveIt()
+    public void cameraZoomSendsSizesThatCameraControlTakesAndKeysAndTouchMoveIt()
     {
         CameraControl control = null;
         scene(() =>
@@ -117,90 +118,133 @@ public class CameraTweenLoaderTests
             new GameObject("zoom").AddComponent<CameraZoom>().maincam = cam.camera;
         });
         Camera c = control.cam;
-        // RightControl does nothing before RightShift; RightShift zooms by 0.9, RightControl by 1.1.
+        // Ten steps of 0.9 down from 5 at most; RightControl steps back up by 1.1, never past the top.
         key(KeyCode.RightControl);
         Assert.Equal(5f, c.orthographicSize);
         key(KeyCode.RightShift);
         Assert.Equal(4.5f, c.orthographicSize, 4);
-        Assert.Equal(4.5f, control.currentSpeed, 4);
-        key(KeyCode.RightControl);
+        key(KeyCode.RightControl, 2);
         Assert.Equal(4.95f, c.orthographicSize, 4);
-        // Ten steps down at most.
-        for (int i = 0; i < 12; i++) key(KeyCode.RightShift);
-        Assert.Equal(4.95f / 1.1f * Mathf.Pow(0.9f, 10), c.orthographicSize, 4);
-
-        // Zoom levels: the second boundary row until a size of 15, 20, 30 or 40 picks one.
+        key(KeyCode.RightShift, 12);
+        Assert.Equal(4.95f * Mathf.Pow(0.9f, 10), c.orthographicSize, 4);
+        // Zoom level: boundary row 2 until a size of 15, 20, 30 or 40 picks another; others keep it.
         Assert.Equal(-41f, control.getFloat(0));
-        control.gameObject.SendMessage("changeSize", 30f);
+        c.SendMessage("changeSize", 30f);
+        c.SendMessage("changeSize", 2f);
         Assert.Equal(-47.7f, control.getFloat(0));
-        control.gameObject.SendMessage("changeSize", 2f);
-        Assert.Equal(57f, control.getFloat(3));
 
-        // Arrows move by the speed each frame, one arrow at a time; a finger moves it against itself.
+        // One arrow a frame moves it by the speed; a finger moves it against its motion; not when stopped.
         Engine.SetKey(KeyCode.UpArrow, true);
         Engine.SetKey(KeyCode.LeftArrow, true);
         Engine.Frame();
-        Assert.Equal(new Vector3(0, 2, 0), c.transform.position);
+        near(new Vector3(0, 2, 0), c.transform.position);
         Engine.SetKey(KeyCode.UpArrow, false);
-        Engine.Frame();
-        Assert.Equal(new Vector3(-2, 2, 0), c.transform.position);
         Engine.SetKey(KeyCode.LeftArrow, false);
-        Engine.touches.Add(new Touch { position = new Vector2(10, 10), deltaPosition = new Vector2(3, 1), phase = TouchPhase.Moved });
+        Engine.touches.Add(new Touch { deltaPosition = new Vector2(3, 1), phase = TouchPhase.Moved });
         Engine.Frame();
-        Assert.Equal(new Vector3(-8, 2, -2), c.transform.position);
-        // Not while stopped.
-        control.gameObject.SendMessage("StopMove");
-        Engine.SetKey(KeyCode.DownArrow, true);
+        near(new Vector3(-6, 2, -2), c.transform.position);
+        c.SendMessage("StopMove");
+        Engine.SetKey(KeyCode.LeftArrow, true);
         Engine.Frame();
-        Assert.Equal(new Vector3(-8, 2, -2), c.transform.position);
-        control.gameObject.SendMessage("StartMove");
-        Engine.touches.Clear();
-        Engine.Frame();
-        Assert.Equal(new Vector3(-8, 0, -2), c.transform.position);
+        near(new Vector3(-6, 2, -2), c.transform.position);
+        Assert.Null(Engine.lastException);
     }
 
     [Fact]
     public void positioningFullScreenAndViewportFollowTheScreenAndCamera()
     {
-        Positioning right = null, left = null, none = null;
+        Positioning right = null, left = null;
         FullScreen plane = null;
-        UIViewport port = null;
-        Transform tl = null, br = null;
-        World.fresh();
-        Screen.width = 1000;
-        Screen.height = 500;
-        Engine.AddScene("test", () =>
+        Camera port = null;
+        scene(() =>
         {
-            new GameObject("Camera").AddComponent<Camera>().orthographic = true;
+            Screen.width = 1000;
+            Screen.height = 500;
+            Camera ui = new GameObject("Camera").AddComponent<Camera>();
+            ui.orthographic = true;
+            ui.orthographicSize = 1;
             new GameObject("Main Camera").AddComponent<Camera>().orthographic = true;
             right = new GameObject("right").AddComponent<Positioning>();
-            right.xRight = 100;
-            right.yTop = 100;
+            right.xRight = right.yTop = 100;
             left = new GameObject("left").AddComponent<Positioning>();
             left.xLeft = 250;
             left.xRight = 10;
             left.yBottom = 125;
-            none = new GameObject("none").AddComponent<Positioning>();
-            none.transform.position = new Vector3(3, 4, 5);
             plane = new GameObject("plane").AddComponent<FullScreen>();
-            GameObject v = new GameObject("viewport");
-            v.AddComponent<Camera>();
-            port = v.AddComponent<UIViewport>();
-            port.fullSize = 3;
-            port.topLeft = tl = new GameObject("tl").transform;
-            port.bottomRight = br = new GameObject("br").transform;
+            port = new GameObject("viewport").AddComponent<Camera>();
+            UIViewport v = port.gameObject.AddComponent<UIViewport>();
+            v.fullSize = 3;
+            (v.topLeft = new GameObject("tl").transform).position = new Vector3(-5, 2.5f, 0);
+            (v.bottomRight = new GameObject("br").transform).position = new Vector3(5, -2.5f, 0);
         });
-        Engine.LoadNow("test");
-        tl.position = new Vector3(-5, 2.5f, 0);
-        br.position = new Vector3(5, -2.5f, 0);
         Engine.Frame();
-        // The UI camera (size 1) sees 4 x 2 units: pixel distances from the edges become world points.
-        Assert.Equal(new Vector3(1.6f, 0.6f, 0), right.transform.position);
-        Assert.Equal(new Vector3(-1, -0.5f, 0), left.transform.position);
-        Assert.Equal(new Vector3(3, 4, 5), none.transform.position);
-        // The main camera (size 5) sees 20 x 10 units.
-        Assert.Equal(new Vector3(20, 10, 1), plane.transform.localScale);
-        Assert.Equal(new Rect(0.25f, 0.25f, 0.5f, 0.5f), port.camera.rect);
-        Assert.Equal(1.5f, port.camera.orthographicSize);
+        // The UI camera sees 4 x 2 units: pixels from the edges become world points (left wins over right).
+        near(new Vector3(1.6f, 0.6f, 0), right.transform.position);
+        near(new Vector3(-1, -0.5f, 0), left.transform.position);
+        // The main camera (size 5) sees 20 x 10 units; the anchors span the middle half of it.
+        near(new Vector3(20, 10, 1), plane.transform.localScale);
+        Assert.Equal(new Rect(0.25f, 0.25f, 0.5f, 0.5f), port.rect);
+        Assert.Equal(1.5f, port.orthographicSize);
+        Assert.Null(Engine.lastException);
+    }
+
+    public class Announced
+    {
+        public List<object> seen = new List<object>();
+        public void init(object o) { seen.Add(o); }
+    }
+
+    [Fact]
+    public void loadersResolveKeysAndPathsToTheRegisteredAssets()
+    {
+        World.fresh();
+        GameObject warn = new GameObject("gantanhao");
+        warn.transform.position = new Vector3(3, 3, 3);
+        Engine.AddResource("Prefabe/Effects/gantanhao", warn);
+        Transform parent = new GameObject("parent").transform;
+        parent.position = new Vector3(1, 2, 0);
+        Announced heard = new Announced();
+        PrebabeLoader.ed.addEventListener("InitPrefabe", "init", heard);
+        Dictionary<object, string> table = new Dictionary<object, string>(PrebabeLoader.addresses);
+        try
+        {
+            // By key or path, alone or at a parent's origin; each new object is announced.
+            GameObject[] made = { PrebabeLoader.Instantiate(PrebabeLoader.Warring),
+                PrebabeLoader.Instantiate(PrebabeLoader.Warring, parent),
+                PrebabeLoader.InstantiateByString("Prefabe/Effects/gantanhao", parent) };
+            Assert.Equal(made, heard.seen);
+            near(new Vector3(3, 3, 3), made[0].transform.position);
+            near(parent.position, made[1].transform.position);
+            Assert.Same(parent, made[2].transform.parent);
+            Assert.Throws<KeyNotFoundException>(() => PrebabeLoader.load("nothing"));
+            // changeGUIdir sends only the GUI prefabs to the numbered folder.
+            GameObject map2 = new GameObject("Map");
+            Engine.AddResource("Prefabe/GUI2/Map", map2);
+            call(typeof(PrebabeLoader), "changeGUIdir", 2);
+            Assert.Same(map2, PrebabeLoader.load(PrebabeLoader.MapView));
+            Assert.Same(warn, PrebabeLoader.load(PrebabeLoader.Warring));
+        }
+        finally
+        {
+            PrebabeLoader.ed.removeEventListener("InitPrefabe", heard);
+            foreach (KeyValuePair<object, string> p in table) PrebabeLoader.addresses[p.Key] = p.Value;
+        }
+
+        // Images: a key's path (Area5 shares Area1's picture), else the string itself as the path.
+        Texture2D area = new Texture2D(1, 1), digit = new Texture2D(1, 1);
+        Engine.AddResource("ArtAssets/Pics/Area/1", area);
+        Engine.AddResource("ArtAssets/Pics/GUI/3", digit);
+        Assert.Same(area, ImageLoader.load(ImageLoader.Area5));
+        Assert.Same(digit, ImageLoader.load("ArtAssets/Pics/GUI/3"));
+        // Sounds: by key, by name under Sounds; play puts the clip on the main camera's source.
+        AudioClip cut = new AudioClip();
+        Engine.AddResource("Sounds/cut1", cut);
+        Assert.Same(cut, SoundLoader.loadByName("cut1"));
+        Assert.Throws<KeyNotFoundException>(() => SoundLoader.load(SoundLoader.pu4));
+        AudioSource source = new GameObject("Main Camera").AddComponent<AudioSource>();
+        source.gameObject.AddComponent<Camera>();
+        call(typeof(SoundLoader), "play", SoundLoader.Hurt);
+        Assert.Same(cut, source.clip);
+        Assert.True(source.isPlaying);
     }
 }

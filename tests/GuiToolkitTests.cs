@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Job 17, the OnGUI toolkit, set up as a scene or caller does it, driven by frames, mouse
 /// and typed text.</summary>
-public class GuiToolkitTests
+public class GuiToolkitTests : IDisposable
 {
+    /// <summary>The engine logs a script's exception and goes on, as Unity does: none may have happened.</summary>
+    public void Dispose() { Assert.Null(Engine.lastException); }
+
     static GUISkin skin;
     static Texture2D bg = tex("bg");
 
@@ -18,7 +20,7 @@ public class GuiToolkitTests
     {
         World.fresh();
         Scenes.register();
-        ButtonPlane.allCanClick = true;
+        ButtonPlane.allCanClick = true;   // a static shared by every button, as in the game
         skin = new GUISkin();
         skin.customStyles = new GUIStyle[40];
         Engine.AddScene("t", () =>
@@ -34,16 +36,6 @@ public class GuiToolkitTests
     }
 
     static Texture2D tex(string name) { Texture2D t = new Texture2D(1, 1); t.name = name; return t; }
-
-    /// <summary>Calls a member the game keeps internal (the tests are another assembly).</summary>
-    static object call(object on, string name, params object[] args)
-    {
-        Type t = on as Type ?? on.GetType();
-        MethodInfo m = t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance)
-            .First(x => x.Name == name && x.GetParameters().Length == args.Length
-                && x.GetParameters().All(p => args[p.Position] == null || p.ParameterType.IsInstanceOfType(args[p.Position])));
-        return m.Invoke(on is Type ? null : on, args);
-    }
 
     /// <summary>Mouse at a GUI point (y down from the top), button held or not, for one frame.</summary>
     static void mouse(float x, float y, bool held)
@@ -89,18 +81,18 @@ public class GuiToolkitTests
     {
         scene();
         Mark a = new Mark("a"), b = new Mark("b"), c = new Mark("c");
-        call(typeof(HUD), "addLayer", a);
-        call(typeof(HUD), "addLayer", b);
-        call(typeof(HUD), "addLayer2", c);
+        HUD.addLayer(a);
+        HUD.addLayer(b);
+        HUD.addLayer2(c);
         Engine.Frame();
         Assert.Equal(new[] { "c", "a", "b" }, texts());
 
-        call(typeof(HUD), "addLayer", a);   // already there: moves to the top
-        call(typeof(HUD), "removeLayer2", c);
+        HUD.addLayer(a);   // already there: moves to the top
+        HUD.removeLayer2(c);
         Engine.Frame();
         Assert.Equal(new[] { "b", "a" }, texts());
 
-        call(typeof(HUD), "hide", 0.5f);
+        HUD.hide(0.5f);
         Engine.Frame();
         Assert.Empty(texts());
         Engine.Run(0.5f);
@@ -133,13 +125,13 @@ public class GuiToolkitTests
         clickOn("Confirm");
         Assert.Equal("Rex", typed);
 
-        call(typeof(Alert), "show", "Wait", 1f);
+        Alert.show("Wait", 1f);
         Engine.Frame();
         Assert.Equal(new[] { "bg", "Wait" }, texts());
         Engine.Run(1.1f);
         Assert.Empty(texts());
 
-        call(typeof(Alert), "show", new Mark("grid"));
+        Alert.show(new Mark("grid"));
         Engine.Frame();
         Assert.Equal(new[] { "bg", "", "grid", "Confirm" }, texts());
         clickOn("Confirm");
@@ -153,7 +145,7 @@ public class GuiToolkitTests
         scene();
         Alert.init(bg, skin);
         List<string> log = new List<string>();
-        call(typeof(Alert), "show", "Sure?", (Action)(() => log.Add("ok")), (Action)(() => log.Add("cancel")));
+        Alert.show("Sure?", () => log.Add("ok"), () => log.Add("cancel"));
         Engine.Frame();
         Assert.Equal(new Rect(260, 534, 210, 100), drawn("Cancel").rect);
         Assert.Equal(new Rect(554, 534, 210, 100), drawn("Confirm").rect);
@@ -161,13 +153,13 @@ public class GuiToolkitTests
         Assert.Equal(new[] { "cancel" }, log);
 
         Got got = new Got();
-        EventDispatcher ed = (EventDispatcher)call(typeof(Alert), "show", "Go?", "Yes", "No");
+        EventDispatcher ed = Alert.show("Go?", "Yes", "No");
         ed.addEventListener("Yes", "yes", got);
         Engine.Frame();
         clickOn("Yes");
         Assert.Equal(new object[] { "yes" }, got.got);
 
-        ed = (EventDispatcher)call(typeof(Alert), "show", "Pick", "A", "B", "C");
+        ed = Alert.show("Pick", "A", "B", "C");
         ed.addEventListener("GetEvent", "take", got);
         Engine.Frame();
         Assert.Equal(new Rect(402, 297, 130, 57), drawn("B").rect);
@@ -289,7 +281,7 @@ public class GuiToolkitTests
     {
         LabelPanel label = null;
         scene(() => label = new GameObject("label").AddComponent<LabelPanel>());
-        call(label, "delayHide", "Hit", 0.5f);
+        label.delayHide("Hit", 0.5f);
         Engine.Frame();
         Assert.Equal(new[] { "Hit", "Hit", "Hit", "Hit", "Hit" }, texts());
         Assert.Equal(new Rect(421, 363, 180, 40), Engine.guiCalls[0].rect);
@@ -303,13 +295,13 @@ public class GuiToolkitTests
     {
         scene();
         DataGrid grid = new DataGrid(new[] { "Name", "Hp" }, new Rect(100, 100, 300, 400));
-        call(grid, "setSkin", skin);
+        grid.setSkin(skin);
         grid.addItem("wolf", new[] { "Wolf", "12" });
         grid.addItem("bear", new[] { "Bear", "30" });
-        call(grid, "addItem", (object)new[] { "Ant", "1" });
+        grid.addItem(new[] { "Ant", "1" });
         Got got = new Got();
         grid.ed.addEventListener("Click", "take", got);
-        call(typeof(HUD), "addLayer", grid);
+        HUD.addLayer(grid);
         Engine.Frame();
         Assert.Equal(new Rect(250, 100, 150, 20), drawn("Hp").rect);
         Assert.Equal(new Rect(100, 200, 150, 20), drawn("Bear").rect);
@@ -325,7 +317,7 @@ public class GuiToolkitTests
         PageChanger pages = new PageChanger(new Rect(0, 0, 600, 400), tex("left"), tex("right"), 25, 10, null, 300);
         Got got = new Got();
         pages.ed.addEventListener("PageChange", "take", got);
-        call(typeof(HUD), "addLayer", pages);
+        HUD.addLayer(pages);
         Engine.Frame();
         Assert.Equal("1/3", texts()[0]);
         click(540, 350);   // right arrow
@@ -346,7 +338,7 @@ public class GuiToolkitTests
         for (int i = 0; i < 5; i++) grid.addItem("p" + i, new PicLabel("p" + i, tex("img"), null));
         Got got = new Got();
         grid.ed.addEventListener("Click", "take", got);
-        call(typeof(HUD), "addLayer", grid);
+        HUD.addLayer(grid);
         Engine.Frame();
         Assert.Equal(new[] { "p0", "p1", "p2", "p3" }, texts().Where(t => t != null && t.StartsWith("p")));
         Assert.Equal(new Rect(100, 150, 50, 50), drawn("p2").rect);
@@ -424,7 +416,7 @@ public class GuiToolkitTests
     {
         GameObject go = null;
         scene(() => go = new GameObject("unit"));
-        call(typeof(FloatText), "showfloatText", go, "+5", 60f);
+        FloatText.showfloatText(go, "+5", 60f);
         Engine.Frame();
         Assert.Equal(new Rect(490, 303, 580, 120), drawn("+5").rect);
         Engine.Run(0.7f);
@@ -450,7 +442,7 @@ public class GuiToolkitTests
         bar.init(60);
         Assert.Equal(45, bar.change(-15));
         Assert.Equal(0.75f, bar.transform.Find("bar").localScale.x);
-        call(bar, "showTime");
+        bar.showTime();
         Engine.Frame();
         Assert.Equal(new Rect(542, 359, 190, 50), drawn("0:45").rect);
     }

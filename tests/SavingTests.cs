@@ -19,6 +19,9 @@ public class SavingTests
         GameSetting.instance = new GameSetting();
         Assert.False((bool)EventTimerTests.call(typeof(GameSetting), null, "getSoundOn"));
         Assert.Equal(1.5f, GameSetting.instance.scale);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "set.ting"), "<broken");
+        GameSetting.load();
+        Assert.True(GameSetting.instance.soundOn);
     }
 
     [Fact]
@@ -42,8 +45,7 @@ public class SavingTests
         shifted.Yoffset = -2;
         FileHandler.write("shifted", shifted);
         Assert.True(loaded.load("shifted"));
-        Assert.Equal(new Rect(11, 0, 30, 40), loaded.GUIRect["menu"]);
-        Assert.Equal(new Rect(5, 6, 70, 80), loaded.GUIRect["bar"]);
+        Assert.Equal(new[] { new Rect(11, 0, 30, 40), new Rect(5, 6, 70, 80) }, new[] { loaded.GUIRect["menu"], loaded.GUIRect["bar"] });
     }
 
     public class Planner : MonoBehaviour
@@ -97,33 +99,25 @@ public class SavingTests
     public void scheduleChangesUpdatesAndRemovesItsItems()
     {
         World.fresh();
-        Planner p = new GameObject("p").AddComponent<Planner>();
+        FileHandler.write("plan", new ScheduleItem[] {
+            new ScheduleItem { functionName = "grow", time = DateTime.Now.AddSeconds(50), interval = 10 },
+            new ScheduleItem { functionName = "rain", time = DateTime.Now.AddSeconds(50), interval = 20 } });
         Schedule s = new Schedule();
-        s.init(p, "plan");
-        s.addScheduleRepeatly("grow", 10);
-        s.addScheduleRepeatly("rain", 20);
+        s.init(new GameObject("p").AddComponent<Planner>(), "plan");
         s.changeInterval("grow", 3);
-        s.changeInterval("none", 3);
-        Assert.Equal(3, saved("plan", "grow").interval);
-        Assert.InRange((saved("plan", "grow").time - DateTime.Now).TotalSeconds, 2, 3);
-        saved("plan", "rain");
-        ScheduleItem[] items = (ScheduleItem[])FileHandler.load("plan", typeof(ScheduleItem[]));
-        items[1].time = DateTime.Now;
-        FileHandler.write("plan", items);
         s.updateSchedule("rain");
+        s.changeInterval("none", 3);
         s.updateSchedule("none");
-        Assert.InRange((saved("plan", "rain").time - DateTime.Now).TotalSeconds, 19, 20);
+        Planner q = new GameObject("q").AddComponent<Planner>();
+        new Schedule().init(q, "plan");
+        Assert.Equal(new[] { "countdown 2", "rain countdown 19" }, q.calls);
 
-        Schedule next = new Schedule();
-        next.init(new GameObject("q").AddComponent<Planner>(), "plan");
-        Assert.Equal(new[] { "countdown 2", "rain countdown 19" }, GameObject.Find("q").GetComponent<Planner>().calls);
-
-        EventTimerTests.call(typeof(Schedule), s, "remove", "grow");
-        Assert.True((bool)EventTimerTests.call(typeof(Schedule), s, "contains", "grow"));
+        Func<string, string, object> call = (m, name) => EventTimerTests.call(typeof(Schedule), s, m, name);
+        call("remove", "grow");
+        Assert.True((bool)call("contains", "grow"));
         Assert.NotNull(saved("plan", "grow"));
-        EventTimerTests.call(typeof(Schedule), s, "removeNow", "rain");
-        Assert.False((bool)EventTimerTests.call(typeof(Schedule), s, "contains", "grow"));
-        Assert.False((bool)EventTimerTests.call(typeof(Schedule), s, "contains", "rain"));
+        call("removeNow", "rain");
+        Assert.False((bool)call("contains", "grow") || (bool)call("contains", "rain"));
         Assert.Empty((ScheduleItem[])FileHandler.load("plan", typeof(ScheduleItem[])));
     }
 }

@@ -90,7 +90,7 @@ public class Invader
 			locationY = (location - 1)/ Sim.getLength();
 			int targetX =  (target -1)- targetY* Sim.getLength();
 			int locationX =  (location -1)- locationY* Sim.getLength();
-			// The invader moves along the row first, then by whole rows.
+			// The invader moves by whole rows until it is on the target's row, then along that row.
 			if(targetY == locationY){
 				if(targetX > locationX){
 					MonoBehaviour.print("+1");

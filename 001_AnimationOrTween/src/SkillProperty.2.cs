@@ -153,7 +153,7 @@ public class PlusProduce : ISkill
 }
 
 /// <summary>
-/// Reuses ToWater's neighbour-water test, but the target type is Grass.
+/// Reuses ToWater's neighbour test with Grass as both the neighbour and the target type.
 /// </summary>
 public class ToLand : ToWater
 {
@@ -211,7 +211,7 @@ public class ToWater : ISkill
     }
 
     /// <summary>
-    /// True when any tile returned by MathTool.getGrids around index has Water terrain. Tiles are
+    /// True when any tile returned by MathTool.getGrids around index has nearType terrain. Tiles are
     /// looked up by the object name "di" plus index, so each index needs a matching object.
     /// </summary>
     private bool isNearSea()
@@ -220,7 +220,7 @@ public class ToWater : ISkill
         for (int i = 0; i < grids.Count; i++)
         {
             Building b = GameObject.Find("di" + grids[i]).GetComponent<Building>();
-            if (BuildProperty.getTerrain(b.type) == Building.BuildingTypes.Water)
+            if (BuildProperty.getTerrain(b.type) == nearType)
             {
                 return true;
             }

@@ -9,6 +9,7 @@ public class BattleWin:IStageLogic
 {
     private Sim sim;
     public List<int> targetBattles = new List<int>();
+    List<int> leftBattles;
 
     public BattleWin()
     {
@@ -18,6 +19,7 @@ public class BattleWin:IStageLogic
     public void init(Sim sim)
     {
         this.sim = sim;
+        leftBattles = new List<int>(targetBattles);
         sim.ed.addEventListener("BattleWin", "check", this);
         sim.ed.addEventListener("InvaderArrive", "checkLost", this);
     }
@@ -35,10 +37,10 @@ public class BattleWin:IStageLogic
     {
         // Unknown or repeated ids are ignored, so win fires only on the removal that empties the
         // list. A list that starts empty never wins.
-        if (targetBattles.Contains(battleId))
+        if (leftBattles.Contains(battleId))
         {
-            targetBattles.Remove(battleId);
-            if(targetBattles.Count==0)
+            leftBattles.Remove(battleId);
+            if(leftBattles.Count==0)
             {
                 sim.win();
             }
@@ -267,6 +269,7 @@ public class Stage3Win:IStageLogic
     public void init(Sim sim)
     {
         this.sim = sim;
+        isWin = false;
         sim.ed.addEventListener("Disaster", "checkWin", this);
         sim.ed.addEventListener("UpgradeSkill", "checkWin", this);
     }
