@@ -23,7 +23,6 @@ namespace UnityEngine
 
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Object> destroyQueue = new List<Object>();
-        internal static List<KeyValuePair<float, Object>> delayedDestroys = new List<KeyValuePair<float, Object>>();
         static List<MonoBehaviour> pending = new List<MonoBehaviour>();
         static int deferring;
         static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
@@ -43,7 +42,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects) go.destroyed = true;
-            objects.Clear(); destroyQueue.Clear(); delayedDestroys.Clear(); pending.Clear(); deferring = 0;
+            objects.Clear(); destroyQueue.Clear(); pending.Clear(); deferring = 0;
             scenes.Clear(); resources.Clear(); levelToLoad = null; drawing.Clear(); guiCalls.Clear();
             mousePosition = Vector3.zero; touches.Clear(); typedText = null; lastException = null;
             buttons = new bool[3]; lastButtons = new bool[3]; keys.Clear(); lastKeys.Clear();
@@ -116,23 +115,25 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in behaviours()) if (b.started) call(b, "LateUpdate", null, false);
             // Unity destroys what the update loop destroyed before rendering, so it draws no OnGUI.
-            foreach (Object o in destroyQueue.ToArray()) if (o) o.destroyNow();
-            destroyQueue.Clear();
+            destroyQueued();
             drawing = new List<GUICall>();
             foreach (MonoBehaviour b in behaviours()) if (b.started) call(b, "OnGUI", null, false);
             guiCalls = drawing;
             typedText = null;
 
-            foreach (KeyValuePair<float, Object> d in delayedDestroys.ToArray())
-                if (d.Key <= Time.time) { delayedDestroys.Remove(d); destroyQueue.Add(d.Value); }
-            foreach (Object o in destroyQueue.ToArray()) if (o) o.destroyNow();
-            destroyQueue.Clear();
+            destroyQueued();
             if (levelToLoad != null)
             {
                 string level = levelToLoad;
                 levelToLoad = null;
                 LoadNow(level);
             }
+        }
+
+        static void destroyQueued()
+        {
+            foreach (Object o in destroyQueue.ToArray()) if (o) o.destroyNow();
+            destroyQueue.Clear();
         }
 
         public static void RecordGUI(string kind, Rect rect, string text) { drawing.Add(new GUICall { kind = kind, rect = rect, text = text }); }

@@ -27,24 +27,11 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public static void Destroy(Object o) { Destroy(o, 0); }
-        public static void Destroy(Object o, float t)
-        {
-            if (!o) return;
-            if (t <= 0) Engine.destroyQueue.Add(o);
-            else Engine.delayedDestroys.Add(new KeyValuePair<float, Object>(Time.time + t, o));
-        }
+        public static void Destroy(Object o) { if (o) Engine.destroyQueue.Add(o); }
         public static void DestroyImmediate(Object o) { if (o) o.destroyNow(); }
         internal virtual void destroyNow() { destroyed = true; }
 
         public static Object Instantiate(Object original) { return Engine.instantiate(original); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = Engine.instantiate(original);
-            Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
     }
 
     public sealed class GameObject : Object

@@ -27,21 +27,18 @@ namespace UnityEngine
     public static class Input
     {
         static bool[] down = new bool[3], up = new bool[3];
-        static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        static HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 
         internal static void frame(bool[] buttons, bool[] lastButtons, HashSet<KeyCode> keys, HashSet<KeyCode> lastKeys)
         {
             for (int i = 0; i < 3; i++) { down[i] = buttons[i] && !lastButtons[i]; up[i] = !buttons[i] && lastButtons[i]; }
-            keysDown = new HashSet<KeyCode>(keys); keysDown.ExceptWith(lastKeys);
             keysUp = new HashSet<KeyCode>(lastKeys); keysUp.ExceptWith(keys);
         }
 
         public static Vector3 mousePosition { get { return Engine.mousePosition; } }
-        public static bool GetMouseButton(int button) { return Engine.buttons[button]; }
         public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
         public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
         public static int touchCount { get { return Engine.touches.Count; } }
         public static Touch GetTouch(int index) { return Engine.touches[index]; }
