@@ -143,10 +143,16 @@ public class CameraTweenLoaderTests
         Engine.touches.Add(new Touch { deltaPosition = new Vector2(3, 1), phase = TouchPhase.Moved });
         Engine.Frame();
         near(new Vector3(-6, 2, -2), c.transform.position);
+        Engine.touches.Clear();
+        control.setSpeed(100);      // held past the level's bound, it stops at it
+        Engine.SetKey(KeyCode.RightArrow, true);
+        Engine.Frame();
+        Engine.SetKey(KeyCode.RightArrow, false);
+        near(new Vector3(47.7f, 2, -2), c.transform.position);
         c.SendMessage("StopMove");
         Engine.SetKey(KeyCode.LeftArrow, true);
         Engine.Frame();
-        near(new Vector3(-6, 2, -2), c.transform.position);
+        near(new Vector3(47.7f, 2, -2), c.transform.position);
         Assert.Null(Engine.lastException);
     }
 

@@ -117,7 +117,12 @@ public class EffectsTests
         CameraTween.PlayRedLightEffect();
         Assert.NotEqual(Color.red, RenderSettings.ambientLight);
         Engine.Run(0.3f);
-        Assert.InRange(RenderSettings.ambientLight.g, start.g - 0.05f, start.g);
+        Assert.Equal(start, RenderSettings.ambientLight);
+        CameraTween.PlayRedLightEffect();
+        Assert.Equal(Color.red, RenderSettings.ambientLight);
+        // A red one stopped midway lets the next red one play.
+        Engine.Run(0.1f);
+        call(typeof(CameraTween), "stop");
         CameraTween.PlayRedLightEffect();
         Assert.Equal(Color.red, RenderSettings.ambientLight);
         // White for 1.5 s; stop leaves the light where it is.
@@ -134,7 +139,7 @@ public class EffectsTests
         Finish cam = thing("cam");
         call(typeof(CameraTween), "Shake", 0.3f, cam.gameObject);
         Engine.Run(0.6f);
-        Assert.InRange(RenderSettings.ambientLight.b, start.b, start.b + 0.05f);
+        Assert.Equal(start, RenderSettings.ambientLight);
         near(Vector3.zero, cam.transform.position);
         Assert.Equal(1, cam.count);
         Assert.Null(Engine.lastException);

@@ -274,6 +274,12 @@ public class GuiToolkitTests : IDisposable
         click(512, 384);
         Assert.Single(got.got);
         Alert.Hide();
+        Alert.show("first", () => Alert.show("second"));
+        Engine.Run(0.1f);
+        clickOn("Confirm");         // the callback opens the second alert
+        click(512, 384);
+        Assert.Single(got.got);
+        Alert.Hide();
     }
 
     [Fact]
@@ -331,7 +337,7 @@ public class GuiToolkitTests : IDisposable
     }
 
     [Fact]
-    public void picGridShowsOnePageAndRemovesAnItemOnTheNextFixedStep()
+    public void picGridShowsOnePageTurnsWithItsArrowsAndRemovesAnItemOnTheNextFixedStep()
     {
         scene();
         PicGrid grid = new PicGrid(new Vector2(100, 100), 50, 50, 2, 2, null);
@@ -344,6 +350,17 @@ public class GuiToolkitTests : IDisposable
         Assert.Equal(new Rect(100, 150, 50, 50), drawn("p2").rect);
         click(175, 125);
         Assert.Equal(new object[] { "p1" }, got.got);
+        grid.setArrow(tex("left"), tex("right"), null);
+        Engine.Frame();
+        clickOn("left");    // already on the first page
+        Assert.Equal(new[] { "p0", "p1", "p2", "p3" }, texts().Where(t => t != null && t.StartsWith("p")));
+        clickOn("right");
+        Engine.Frame();
+        Assert.Equal(new[] { "p4" }, texts().Where(t => t != null && t.StartsWith("p")));
+        clickOn("p4");
+        Assert.Equal(new object[] { "p1", "p4" }, got.got);
+        clickOn("left");
+        Engine.Frame();
         grid.removeItem("p1");
         Engine.Frame();
         Assert.Equal(new[] { "p0", "p2", "p3", "p4" }, texts().Where(t => t != null && t.StartsWith("p")));

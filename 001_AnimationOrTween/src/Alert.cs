@@ -163,14 +163,14 @@ public class Alert : IGUI {
             }
         } else if (GUI.Button(new Rect(r.x + (r.width / 2) - btnWidth / 2, r.y + height - btnHeight * 1.5f, btnWidth, btnHeight), "Confirm", skin.button)) {
 
-            // Here the callbacks run before hide, the reverse of the two-button order.
+            // hide runs before the callbacks, as in the two-button order.
+            hide();
             if (callback != null)
                 callback();
             if (callbackString != null) {
                 // Receives the text box contents as edited so far.
                 callbackString(text);
             }
-            hide();
             invoker = null;
         }
         // Drawn 180 px above the bottom edge. The returned string is stored every frame, so text

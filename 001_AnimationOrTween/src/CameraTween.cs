@@ -60,7 +60,7 @@ public class CameraTween : MonoBehaviour
             // Increase the time that's passed.
             timeElapsed+=Time.deltaTime;
         }
-         
+        RenderSettings.ambientLight = _defaultAmbientLight;
 		isPlaying = false;
     }
 
@@ -128,5 +128,6 @@ public class CameraTween : MonoBehaviour
         // Call only after an effect has started, since instance is null before that; stops the
         // most recently started effect by name.
         instance.StopCoroutine(routine);
+        isPlaying = false;
     }
 }

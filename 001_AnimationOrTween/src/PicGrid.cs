@@ -107,6 +107,15 @@ public class PicGrid : IGUI
             if(colNum>0&&row==colNum)
                     break;
         }
+        // The arrows sit under the grid's left and right edges and turn within 0 .. maxPage-1.
+        if (left != null && right != null)
+        {
+            float arrowY = ori.y + colNum * height;
+            if (GUI.Button(new Rect(ori.x, arrowY, left.width, left.height), left, buttonStyle) && page > 0)
+                page--;
+            if (GUI.Button(new Rect(ori.x + rowNum * width - right.width, arrowY, right.width, right.height), right, buttonStyle) && page < maxPage - 1)
+                page++;
+        }
     }
 
 

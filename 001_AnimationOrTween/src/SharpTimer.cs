@@ -44,10 +44,7 @@ public class SharpTimer:MonoBehaviour {
 		}
 		// Real-time fallback used when delay was scheduled with timeScale 0.
 		if(delayTime!=0 && Time.realtimeSinceStartup>delayTime){
-				if(obj is MonoBehaviour){
-					(obj as MonoBehaviour).SendMessage(function);
-				}
-				Destroy (gameObject);
+				callback();
 		}
 	}
 	private void Update(){
@@ -65,10 +62,7 @@ public class SharpTimer:MonoBehaviour {
 			}
 		}
 		if(delayTime!=0 && Time.realtimeSinceStartup>delayTime){
-				if(obj is MonoBehaviour){
-					(obj as MonoBehaviour).SendMessage(function);
-				}
-				Destroy (gameObject);
+				callback();
 		}
 	}
 

@@ -117,6 +117,8 @@ public class CameraControl : MonoBehaviour
 
 	virtual public void checkPos()
 	{
+		Vector3 p = transform.position;
+		transform.position = new Vector3(Mathf.Clamp(p.x, getFloat(0), getFloat(1)), Mathf.Clamp(p.y, getFloat(2), getFloat(3)), p.z);
 	}
 	
 	public float xMin1 = -73.5f;		

@@ -46,7 +46,7 @@ namespace UnityEngine
             scenes.Clear(); resources.Clear(); levelToLoad = null; drawing.Clear(); guiCalls.Clear();
             mousePosition = Vector3.zero; touches.Clear(); typedText = null; lastException = null;
             buttons = new bool[3]; lastButtons = new bool[3]; keys.Clear(); lastKeys.Clear();
-            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.frameCount = 0; GUI.usedFrame = -1;
             Screen.width = 1024; Screen.height = 768;
             Application.loadedLevelName = null;
             AudioListener.volume = 1;

@@ -21,11 +21,17 @@ namespace UnityEngine
     {
         public static Color color = Color.white;
 
-        // True when mouse button 0 was released this frame inside r (GUI y runs down from the top).
+        internal static int usedFrame = -1;
+
+        // True when mouse button 0 was released this frame inside r (GUI y runs down from the top)
+        // and no control drawn before took that release, as Unity's event is used once.
         internal static bool clicked(Rect r)
         {
             Vector3 m = Input.mousePosition;
-            return Input.GetMouseButtonUp(0) && r.Contains(new Vector2(m.x, Screen.height - m.y));
+            if (usedFrame == Time.frameCount || !Input.GetMouseButtonUp(0) || !r.Contains(new Vector2(m.x, Screen.height - m.y)))
+                return false;
+            usedFrame = Time.frameCount;
+            return true;
         }
 
         public static void Label(Rect position, string text) { Engine.RecordGUI("Label", position, text); }
@@ -37,6 +43,7 @@ namespace UnityEngine
             return clicked(position);
         }
         public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
+        public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image == null ? "" : image.name); }
 
         public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
