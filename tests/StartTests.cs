@@ -41,10 +41,16 @@ public class StartTests
         Assert.Equal("laba_kai", sprite("sound"));
 
         GameObject.Find("start").SendMessage("OnClick");
+        throughGateway("select");
+    }
+
+    /// <summary>A scene change shows GateWay for one frame, then the scene asked for.</summary>
+    static void throughGateway(string scene)
+    {
         Engine.Frame();
         Assert.Equal("GateWay", Application.loadedLevelName);
         Engine.Frame();
-        Assert.Equal("select", Application.loadedLevelName);
+        Assert.Equal(scene, Application.loadedLevelName);
     }
 
     [Fact]
@@ -53,15 +59,9 @@ public class StartTests
         World.fresh();
         begin("title");
         Gateway.ChangeScene("select");
-        Engine.Frame();
-        Assert.Equal("GateWay", Application.loadedLevelName);
-        Engine.Frame();
-        Assert.Equal("select", Application.loadedLevelName);
+        throughGateway("select");
         Gateway.ChangeScene(0);
-        Engine.Frame();
-        Assert.Equal("GateWay", Application.loadedLevelName);
-        Engine.Frame();
-        Assert.Equal("title", Application.loadedLevelName);
+        throughGateway("title");
     }
 
     [Fact]

@@ -43,7 +43,7 @@ namespace UnityEngine
             return clicked(position);
         }
         public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
-        public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image == null ? "" : image.name); }
+        public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image.name); }
 
         public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
