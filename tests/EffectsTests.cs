@@ -56,6 +56,11 @@ public class EffectsTests
         Assert.True(high > 0 && high == up.transform.position.y);
         near(new Vector3(1, 1, 0), s.transform.position);
         Assert.Equal(1, s.count);
+        // A shake after a finished one starts where the object is now.
+        s.transform.position = new Vector3(3, 0, 0);
+        call(typeof(Tween), "shakeOn2d", s.transform, 0.1f, 2f, 0.2f);
+        Engine.Run(0.5f);
+        near(new Vector3(3, 0, 0), s.transform.position);
         // Zooms: size to 2 in its time (the cancelled one stays), field of view down a degree a frame.
         Assert.Equal(2f, cam.orthographicSize);
         Assert.Equal(50f, cam.fieldOfView);
@@ -120,19 +125,19 @@ public class EffectsTests
         Assert.Equal(start, RenderSettings.ambientLight);
         CameraTween.PlayRedLightEffect();
         Assert.Equal(Color.red, RenderSettings.ambientLight);
-        // A red one stopped midway lets the next red one play.
+        // A red one stopped midway puts the light back and lets the next red one play.
         Engine.Run(0.1f);
         call(typeof(CameraTween), "stop");
+        Assert.Equal(start, RenderSettings.ambientLight);
         CameraTween.PlayRedLightEffect();
         Assert.Equal(Color.red, RenderSettings.ambientLight);
-        // White for 1.5 s; stop leaves the light where it is.
+        // White for 1.5 s; stop puts the light back for good.
         call(typeof(CameraTween), "PlayYellowLightEffectLong");
         Engine.Run(0.75f);
+        Assert.InRange(RenderSettings.ambientLight.b, 0.55f, 0.65f);
         call(typeof(CameraTween), "stop");
-        Color half = RenderSettings.ambientLight;
         Engine.Run(1);
-        Assert.InRange(half.b, 0.55f, 0.65f);
-        Assert.Equal(half, RenderSettings.ambientLight);
+        Assert.Equal(start, RenderSettings.ambientLight);
         call(typeof(CameraTween), "PlayYellowLightEffect");
         Assert.Equal(Color.white, RenderSettings.ambientLight);
         // Its shake is iTween's, back where the camera was at the end.
@@ -148,7 +153,7 @@ public class EffectsTests
     [Fact]
     public void effectComponentsActFrameByFrame()
     {
-        GameObject gone = null, dropped = null, spun = null, uv = null, parts = null, walker = null;
+        GameObject gone = null, dropped = null, spun = null, uv = null, parts = null, walker = null, turned = null;
         AudioSource sound = null;
         BugView bug = null;
         Building tile = null;
@@ -167,18 +172,22 @@ public class EffectsTests
                 for (int i = 1; i <= 2; i++) new GameObject("pic" + i).transform.parent = t;
             parts.AddComponent<PartExplosion>();
             (walker = new GameObject("walker")).AddComponent<NewBehaviourScript>();
+            (turned = new GameObject("turned")).transform.rotation = Quaternion.Euler(0, 90, 0);
+            turned.AddComponent<NewBehaviourScript>();
             (sound = new GameObject("sound").AddComponent<AudioSource>()).clip = new AudioClip();
             sound.gameObject.AddComponent<DelaySound>().delay = 1;
             (tile = new GameObject("di1").AddComponent<Building>()).gameObject.AddComponent<TileShower>();
         });
-        // Each frame: 10 degrees; 0.1 of texture; 12 degrees and a random step out (positive for part 0); 0.05 on.
+        // Each frame: 10 degrees; 0.1 of texture; a random turn of up to 0.06 degrees a axis and a random
+        // step out (positive for part 0); 0.05 along its own forward.
         Engine.Run(0.05f);
         Assert.Equal(30f, spun.transform.eulerAngles.y, 3);
         Assert.Equal(0.3f, uv.renderer.material.mainTextureOffset.x, 4);
         Transform part = parts.transform.GetChild(0);
-        Assert.Equal(36f, part.eulerAngles.y, 3);
+        Assert.InRange(part.eulerAngles.y, 0f, 0.2f);
         Assert.True(part.position.x > 0.03f && part.position.y > 0.03f && part.position.z > 0.03f);
         near(new Vector3(0, 0, 0.15f), walker.transform.position);
+        near(new Vector3(0.15f, 0, 0), turned.transform.position);
         // DelaySound starts 0.2 s early; SelfDestroy destroys or drops after its time.
         Engine.Run(0.4f);
         Assert.True(!sound.isPlaying && gone);

@@ -253,12 +253,19 @@ public class GuiToolkitTests : IDisposable
             button.up = tex("up");
             button.down = tex("down");
             button.label = "Play";
-            plane("other", 3, typeof(ButtonPlane));
+            ButtonPlane other = plane("other", 3, typeof(ButtonPlane)).GetComponent<ButtonPlane>();
+            other.label = "Other";
+            // The other button has its own camera, centred on it: its label is drawn through that one.
+            GameObject side = new GameObject("side");
+            side.AddComponent<Camera>().orthographic = true;
+            side.transform.position = new Vector3(3, 0, -10);
+            other.cam = side.camera;
         });
         Got got = new Got();
         button.ed.addEventListener("Click", "take", got);
         Engine.Run(0.3f);
         Assert.Equal(new Rect(422, 364, 180, 40), drawn("Play").rect);
+        Assert.Equal(new Rect(422, 364, 180, 40), drawn("Other").rect);
 
         mouse(512, 384, true);
         Assert.Equal("down", mainTex(button));
@@ -334,6 +341,15 @@ public class GuiToolkitTests : IDisposable
         }
         Assert.Equal(new object[] { 2, 3, 2 }, got.got);   // no event past the last page
         Assert.Equal("2/3", texts()[0]);
+
+        scene();   // no items: no page to go to
+        PageChanger none = new PageChanger(new Rect(0, 0, 600, 400), tex("left"), tex("right"), 0, 10, null, 300);
+        none.ed.addEventListener("PageChange", "take", got);
+        HUD.addLayer(none);
+        click(540, 350);
+        Engine.Frame();
+        Assert.Equal("1/0", texts()[0]);
+        Assert.Equal(3, got.got.Count);
     }
 
     [Fact]
@@ -341,7 +357,8 @@ public class GuiToolkitTests : IDisposable
     {
         scene();
         PicGrid grid = new PicGrid(new Vector2(100, 100), 50, 50, 2, 2, null);
-        for (int i = 0; i < 5; i++) grid.addItem("p" + i, new PicLabel("p" + i, tex("img"), null));
+        for (int i = 0; i < 4; i++) grid.addItem("p" + i, new PicLabel("p" + i, tex("img"), null));
+        grid.addItem("p4", new PicLabel("p4", tex("img"), bg, null));
         Got got = new Got();
         grid.ed.addEventListener("Click", "take", got);
         HUD.addLayer(grid);

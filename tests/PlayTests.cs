@@ -57,6 +57,13 @@ public class PlayTests
         Assert.Equal("Lumber Lv.1", text("BuildingMenu/choice1/name"));
         r.execute("guiclick 5 5");
         Assert.Null(GameObject.Find("BuildingMenu"));
+
+        // A Colony that the map starts with pays its population once.
+        World.fresh();
+        Scenes.register();
+        ((GameObject)Resources.Load("maps/map1")).transform.Find("di7").GetComponent<Building>().type = Building.BuildingTypes.City1;
+        new CommandRunner(new StringWriter()).start("game");
+        Assert.Equal(StageProperty.getStageResource(0)[Income.Type.population] + 3, sim().resources[Income.Type.population]);
     }
 
     [Fact]

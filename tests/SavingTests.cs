@@ -16,7 +16,7 @@ public class SavingTests
         GameSetting.instance.soundOn = false;
         GameSetting.instance.scale = 1.5f;
         GameSetting.save();
-        GameSetting.instance = new GameSetting();
+        GameSetting.instance = null;
         Assert.False((bool)EventTimerTests.call(typeof(GameSetting), null, "getSoundOn"));
         Assert.Equal(1.5f, GameSetting.instance.scale);
         System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "set.ting"), "<broken");

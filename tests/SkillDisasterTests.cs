@@ -154,6 +154,9 @@ public class SkillDisasterTests
         Assert.Equal("suo2", GameObject.Find("jineng1").GetComponent<UIButton>().normalSprite);
         openSkill(r, "gongchang", 1);
         Assert.Equal("Lumbering Engineering ", label("jinengjiemian/mingzi"));
+        openSkill(r, "yanjiusuo", 1);   // the school tab has no skills of its own
+        Assert.Equal("", label("jinengjiemian/mingzi"));
+        Assert.Equal("suo2", GameObject.Find("jineng1").GetComponent<UIButton>().normalSprite);
     }
 
     [Fact]

@@ -130,6 +130,11 @@ public class StartTests
         runner.execute("click anniu3");
         Assert.Null(GameObject.Find("NAlert"));
         Assert.Equal("game", Application.loadedLevelName);
+        NAlert.show("first", () => NAlert.show("second"));   // a confirm handler may open it again
+        runner.execute("click anniu1");
+        Assert.Equal("second", label("NAlert/Label"));
+        runner.execute("click anniu2");
+        Assert.Null(GameObject.Find("NAlert"));
 
         runner.execute("click soundbtn");
         Assert.Equal(0f, AudioListener.volume);

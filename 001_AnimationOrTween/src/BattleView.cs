@@ -181,7 +181,7 @@ public class BattleView : GUIPanel {
 		
 		// A kill gets a short shake and a 0.2 s gap; a survivor gets a 0.4 s shake and 0.5 s gap.
 		// HP is clamped at 0 so it never displays negative.
-		if (HPs[pos]<0) {
+		if (HPs[pos]<=0) {
 			HPs[pos] = 0;
 			Tween.shakeOn2d(actor,0.07f, 0.1f);
 			next(0.2f);

@@ -420,24 +420,24 @@ public class BuildProperty
         model = addModel(BuildingTypes.Lumber3, Lumber, "Lumber  Lv.3", Income.Type.wood, 4);
         model.des = "Produce 4<<<>>> wood/4s and Add 70 wood storage capacity";
 
-        // Factories and temples use wood as their income type with value 4, which does not match
-        // their descriptions.
-        model = addModel(BuildingTypes.Factory1, "Factory", "Factory  Lv.1", Income.Type.wood, 4);
+        // Factories make industry (tools) as IncomeProperty pays it; temples make nothing and only
+        // boost nearby miners.
+        model = addModel(BuildingTypes.Factory1, "Factory", "Factory  Lv.1", Income.Type.industry, 4);
         model.des = "Produce 4 tool/4s and Add 30 tool storage capacity";
 
-        model = addModel(BuildingTypes.Factory2, "Factory", "Factory  Lv.2", Income.Type.wood, 4);
+        model = addModel(BuildingTypes.Factory2, "Factory", "Factory  Lv.2", Income.Type.industry, 6);
         model.des = "Produce 6 tool/4s and Add 60 tool storage capacity";
 
-        model = addModel(BuildingTypes.Factory3, "Factory", "Factory  Lv.3", Income.Type.wood, 4);
+        model = addModel(BuildingTypes.Factory3, "Factory", "Factory  Lv.3", Income.Type.industry, 8);
         model.des = "Produce 8 tool/4s and Add 100 tool storage capacity";
 
-        model = addModel(BuildingTypes.Temple1, "Temple", "Observatory  Lv.1", Income.Type.wood, 4);
+        model = addModel(BuildingTypes.Temple1, "Temple", "Observatory  Lv.1");
         model.des = "Add 1 production of nearby miner";
 
-        model = addModel(BuildingTypes.Temple2, "Temple", "Observatory  Lv.2", Income.Type.wood, 4);
+        model = addModel(BuildingTypes.Temple2, "Temple", "Observatory  Lv.2");
         model.des = "Add 2 production   of nearby miner";
 
-        model = addModel(BuildingTypes.Temple3, "Temple", "Observatory  Lv.3", Income.Type.wood, 4);
+        model = addModel(BuildingTypes.Temple3, "Temple", "Observatory  Lv.3");
         model.des = "Add 3 production   of nearby miner";
 
         model = addModel(BuildingTypes.Miner1, Miner, "Miner Lv.1", Income.Type.mine, 4);

@@ -50,9 +50,6 @@ public class Building : MonoBehaviour {
 	void Start () {
 		oriY = transform.localPosition.y;
 		startIncome();
-		if (getClass() == "City") {
-			getIncome();
-		}
 	}
 
 	private bool hasLuker;

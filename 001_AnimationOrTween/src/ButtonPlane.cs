@@ -60,8 +60,8 @@ public class ButtonPlane : MonoBehaviour {
     }
 
     void UpdatePos() {
-        if (Camera.mainCamera.enabled)
-            pos = Camera.mainCamera.WorldToScreenPoint(transform.position);
+        if (cam.enabled)
+            pos = cam.WorldToScreenPoint(transform.position);
     }
 
     void Update() {

@@ -128,6 +128,7 @@ public class CameraTween : MonoBehaviour
         // Call only after an effect has started, since instance is null before that; stops the
         // most recently started effect by name.
         instance.StopCoroutine(routine);
+        RenderSettings.ambientLight = _defaultAmbientLight;
         isPlaying = false;
     }
 }

@@ -151,7 +151,8 @@ using System.Linq;
             System.Collections.Hashtable ht = listeners[eventName] as System.Collections.Hashtable;
             System.Collections.ICollection c = ht.Values;
             // Set before enumerating; removals made by handlers are queued instead of changing the
-            // collection mid-loop.
+            // collection mid-loop. A dispatch from inside a handler keeps the outer loop's flag.
+            bool outerSync = isSync;
             isSync = true;
             foreach(Listener l in c){
                 System.Type t = l.obj.GetType();
@@ -179,9 +180,13 @@ using System.Linq;
                     }
                 }
                 else {
-                    // With an argument, SendMessage calls every method of that name on all
-                    // components of the GameObject.
-                    if (l.obj is UnityEngine.MonoBehaviour)
+                    // With an argument, IEventListener still gets the event name, and SendMessage
+                    // calls every method of that name on all components of the GameObject.
+                    if (l.obj is IEventListener)
+                    {
+                        (l.obj as IEventListener).getEvent(eventName);
+                    }
+                    else if (l.obj is UnityEngine.MonoBehaviour)
                     {
                         if(l.obj == null){
                             UnityEngine.MonoBehaviour.print(l.function + " arg :" + arg + "  obj null");
@@ -195,8 +200,8 @@ using System.Linq;
 
                 
             }
-            isSync = false;
-            if (buffRemove.Count > 0)
+            isSync = outerSync;
+            if (!isSync && buffRemove.Count > 0)
             {
                 doBuffRemove();
             }

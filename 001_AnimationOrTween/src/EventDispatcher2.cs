@@ -144,7 +144,8 @@ using System.Linq;
             System.Collections.Hashtable ht = listeners[eventName] as System.Collections.Hashtable;
             System.Collections.ICollection c = ht.Values;
             // Set before enumerating; removals made by handlers are queued instead of changing the
-            // collection mid-loop.
+            // collection mid-loop. A dispatch from inside a handler keeps the outer loop's flag.
+            bool outerSync = isSync;
             isSync = true;
             foreach(Listener l in c){
                 System.Type t = l.obj.GetType();
@@ -175,8 +176,8 @@ using System.Linq;
 
                 
             }
-            isSync = false;
-            if (buffRemove.Count > 0)
+            isSync = outerSync;
+            if (!isSync && buffRemove.Count > 0)
             {
                 doBuffRemove();
             }

@@ -12,10 +12,12 @@ public class EventManager
     }
     static EventManager instance;
     /// <summary>
-    /// Resets the list owner; calling it again drops every registered handle.
+    /// Resets the list owner; calling it again stops the running tick and drops every registered
+    /// handle.
     /// </summary>
     public static void Init()
     {
+        Stop();
         instance = new EventManager();
         timer = null;
     }
@@ -114,6 +116,8 @@ public class EventManager
         if (instance.isSycn)
         {
             instance.removeBuffer.Add(iet);
+            // A handle added earlier in this tick is still waiting in addBuffer.
+            instance.addBuffer.Remove(iet);
         }
         else
         {

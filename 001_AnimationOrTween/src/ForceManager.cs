@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Subscribes the ForceButton click to open, which currently does nothing.
 /// </summary>
-public class ForceManager {
+public class ForceManager : MonoBehaviour {
     private void Awake() {
         GameObject g1 = GameObject.Find("ForceButton");
         ButtonPlane b1 = g1.GetComponent<ButtonPlane>();

@@ -33,7 +33,7 @@ public class GUIFrame : MonoBehaviour {
 
     protected void Start() {
         if (skin != null) {
-            // Without a skin, buttonStyle stays null, yet the loading label still reads skin.
+            // Without a skin, buttonStyle stays null and the loading label is drawn unstyled.
             buttonStyle = skin.customStyles[buttonStyleNum];
         }
     }
@@ -43,8 +43,11 @@ public class GUIFrame : MonoBehaviour {
 
         // After LoadLevel only "Loading" is drawn, so no button can start a second load.
         if (isLoading) {
-            GUI.Label(new Rect(0, 0, Screen.width, Screen.height),
-            "Loading", skin.customStyles[centerStyle]);
+            if (skin != null)
+                GUI.Label(new Rect(0, 0, Screen.width, Screen.height),
+                "Loading", skin.customStyles[centerStyle]);
+            else
+                GUI.Label(new Rect(0, 0, Screen.width, Screen.height), "Loading");
             return;
         }
         GUILayout.BeginArea(new Rect(

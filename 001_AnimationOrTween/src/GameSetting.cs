@@ -29,8 +29,9 @@ public class GameSetting
 
     internal static bool getSoundOn()
     {
-        // Reloads from file on every call, replacing instance and dropping any unsaved changes.
-        load();
+        // Reads the file only before anything has loaded the settings.
+        if (instance == null)
+            load();
         return instance.soundOn;
     }
 }

@@ -15,13 +15,13 @@ public class IncomeManager {
     }
 
     /// <summary>
-    /// Storage caps are rebuilt from zero each time, assuming exactly seven Income.Type values
-    /// numbered 0 to 6.
+    /// Storage caps are rebuilt from zero each time, for all eight Income.Type values, None to
+    /// science.
     /// </summary>
     public void countStorage()
     {
         sim.ed.dispatchEvent(new Occurrence("Change"));
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i <= (int)Income.Type.science; i++)
         {
             Storage[(Income.Type)i] = 0;
         }

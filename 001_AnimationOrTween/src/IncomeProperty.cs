@@ -178,7 +178,7 @@ public class IncomeProperty
     incomeBuff[Building.BuildingTypes.City4] = b;
     b.effectBuildingClass.Add("Farm");
     b.effectBuildingClass.Add("Lumber");
-    b.num = 1;
+    b.num = 4;
 
     b = new IncomeBuff();
     incomeBuff[Building.BuildingTypes.Temple1] = b;

@@ -46,13 +46,13 @@ public class NAlert : MonoBehaviour
     }
 
     /// <summary>
-    /// The confirm handler runs before the dialog closes, so it can reopen the dialog with new
+    /// The dialog closes before the confirm handler runs, so the handler can reopen it with new
     /// text.
     /// </summary>
     private void confirm()
     {
-        confirmHandle();
         exit();
+        confirmHandle();
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class NewBehaviourScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Moves a fixed step per frame, so speed depends on frame rate.
-		transform.Translate(transform.forward*0.05f);
+		// Moves a fixed step per frame along its own forward, so speed depends on frame rate.
+		transform.Translate(Vector3.forward*0.05f);
 	}
 }

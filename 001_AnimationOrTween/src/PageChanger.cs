@@ -65,7 +65,7 @@ public class PageChanger : IGUI
             }
             else if(MathTool.rectContains(rightRect,Input.mousePosition))
             {
-                if (page == maxPage)
+                if (page >= maxPage)
                     return;
                 else
                     page++;

@@ -33,9 +33,8 @@ public class PartExplosion : MonoBehaviour {
 	void Update () {
 		for(int a=0;a<transform.GetChildCount();a++){
 			Transform t= transform.GetChild(a);
-				// Rotation is a fixed 12 degrees per frame about up; allRotaionSpeeds is not read
-				// here.
-				t.Rotate(Vector3.up*12);
+				// Each part turns by its own random speed per frame, set in blowUp.
+				t.Rotate(allRotaionSpeeds[a]);
 				t.position=new Vector3(t.position.x+allSpeeds[a].x,t.position.y+allSpeeds[a].y,t.position.z+allSpeeds[a].z);
 		}
 

@@ -18,7 +18,7 @@ public class PicGrid : IGUI
     Texture2D background;
     Texture2D left;
     Texture2D right;
-    object removeBuffer;
+    List<object> removeBuffer = new List<object>();
     GUIStyle buttonStyle;
     Dictionary<object, PicLabel> itemList = new Dictionary<object, PicLabel>();
     public static Rect choosedRect;
@@ -53,8 +53,8 @@ public class PicGrid : IGUI
 
     public void removeItem(object id)
     {
-        // Only one pending removal is held; a second call before FixedUpdate replaces the first.
-        removeBuffer = id;
+        // Removals wait for FixedUpdate, so none changes itemList while OnGUI walks it.
+        removeBuffer.Add(id);
         float f = (float)itemList.Count / (float)(colNum * rowNum);
         maxPage = (int)Mathf.Ceil(f);
         FixedUpdateMono.act(FixedUpdate);
@@ -68,10 +68,11 @@ public class PicGrid : IGUI
     }
     public void FixedUpdate()
     {
-        if (removeBuffer != null)
+        if (removeBuffer.Count > 0)
         {
-            itemList.Remove(removeBuffer);
-            removeBuffer = null;
+            foreach (object id in removeBuffer)
+                itemList.Remove(id);
+            removeBuffer.Clear();
             MonoBehaviour.print(itemList.Count);
         }
     }
@@ -137,13 +138,15 @@ public class PicLabel
     public System.Action<Rect> drawFunction;
     GUIStyle style;
     /// <summary>
-    /// This constructor never sets drawFunction.
+    /// Draws as the other constructor does; bg is stored and not drawn.
     /// </summary>
     public PicLabel(string label, Texture2D pic, Texture2D bg, UnityEngine.GUIStyle style)
     {
         this.bg = bg;
         this.label = label;
         this.pic = pic;
+        drawFunction = draw;
+        this.style = style;
     }
 
     public PicLabel(string label, Texture2D pic, UnityEngine.GUIStyle style)

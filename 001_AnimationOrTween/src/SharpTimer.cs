@@ -19,9 +19,14 @@ public class SharpTimer:MonoBehaviour {
 			else
 			StringMethod.invoke(obj,function);
 		}
-		// Each timer object fires once and then removes itself.
+		// Each timer object fires once and then removes itself; the real-time check stops too.
+		delayTime=0;
 		Destroy (gameObject);
 		
+	}
+
+	void OnDestroy(){
+		buffers.Remove(this);
 	}
 	
 	public bool isDestroy=false;
@@ -84,7 +89,7 @@ public class SharpTimer:MonoBehaviour {
 			// Absolute real-time deadline: now plus delayTime seconds.
 			timer.delayTime=Time.realtimeSinceStartup+delayTime;
 		}
-		// Every timer is kept in buffers, including finished ones.
+		// Every live timer is kept in buffers until it is destroyed.
 		buffers[timer]=timer;
 		return timer;
 	}

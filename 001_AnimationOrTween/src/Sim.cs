@@ -210,7 +210,7 @@ public class Sim : MonoBehaviour
             }
             if (v.y < 0)
             {
-                pos.yTop = (int)-v.y;
+                pos.yBottom = (int)-v.y;
             }
         }
 

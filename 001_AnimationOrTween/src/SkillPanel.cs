@@ -104,10 +104,11 @@ public class SkillPanel : NGUIpanel {
 				show("ziyuan");
 			}
 		}
-		// For a disabled skill the buy controls are replaced by the list of missing buildings.
+		// For a disabled skill the buy and use controls are replaced by the list of missing buildings.
 		if(disablelist.Contains(type)){
 			hide("ziyuan");
 			hide("upgrade");
+			hide("use");
 			show("require");
 			List<Building.BuildingTypes> list = lackBuildings[type];
 			// Only Sprite1 and Sprite2 are hidden here, so a skill can list at most two missing
@@ -230,7 +231,7 @@ public class SkillPanel : NGUIpanel {
 	void schoolButton(){
 		currentBuildingButton = transform.Find("yanjiusuo/kuang").gameObject;
 		currentButton = schoolButton;
-		showSkill(getList(skill3Array));
+		showSkill(getList(skill4Array));
 	}
 	/// <summary>
 	/// Yields one skill per slot in dictionary order; single-entry chains show their only skill.

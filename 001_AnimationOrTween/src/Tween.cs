@@ -143,17 +143,17 @@ public class Tween
 		}
 		
 		/// <summary>
-		/// No handle is kept and st stays null, so this motion cannot be cancelled and its timer is
-		/// never flagged destroyed.
+		/// The handle is kept so the timer is flagged destroyed when the time is up.
 		/// </summary>
 		internal static void moveByAccelerationInTime (Transform t, string axis, float acceleration, float time)
 		{
-			SharpTimer.update (new Tween(){
+			Tween tween = new Tween(){
 				axis = axis,
 				acceleration = acceleration,
 				duration = time,
 				moveObject = t,
-			}, "moveInTime");
+			};
+			tween.st = SharpTimer.update (tween, "moveInTime");
 		}
 		
 		public void moveInTime ()
@@ -287,6 +287,7 @@ public class Tween
 			if (duration <= time) {
 				st.isDestroy = true;
 				moveObject.localPosition = oriPos;
+				TweenList.Remove(moveObject);
 			    // Notifies any "finish" handler on the object, matching the iTween oncomplete
 			    // name.
 			    moveObject.SendMessage("finish",SendMessageOptions.DontRequireReceiver);
@@ -420,6 +421,7 @@ public class Tween
 			if (time > 2f) {
 				time = 0;
 				// "Completed" fires only after both zoom phases.
+				arr.Remove(this);
 				dispatcher.dispatchEvent(new Occurrence("Completed"));
 				return;
 			}
