@@ -6,15 +6,15 @@ public class EnemyList  {
 	public int id;
 	public List<UnitSequnce> units = new List<UnitSequnce>();
 	/// <summary>
-	/// p is the unit count; p_3 is the formation position.
+	/// num is the unit count; pos is the formation position.
 	/// </summary>
-	internal void add(Unit.Type type, int p)
+	internal void add(Unit.Type type, int num)
 	{
-		units.Add(new UnitSequnce(type, p));
+		units.Add(new UnitSequnce(type, num));
 	}
 
-	internal void add(Unit.Type type, int p, int p_3)
+	internal void add(Unit.Type type, int num, int pos)
 	{
-		units.Add(new UnitSequnce(type, p, p_3));
+		units.Add(new UnitSequnce(type, num, pos));
 	}
 }
