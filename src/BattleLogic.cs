@@ -128,8 +128,7 @@ public class BattleLogic  {
        string action="Attack";//攻击动画
        if (relation[attacker.getUnit().type] == defender.getUnit().type)
        {
-           float num1 = damage * 2f;
-           damage = (int)num1;
+           damage = (int)(damage * 2f);
            action = "Critical";
            title = "CriticalHurt";
        }
