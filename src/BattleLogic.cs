@@ -124,13 +124,13 @@ public class BattleLogic  {
        // Damage doubles when the attacker's weapon beats the defender's. E.g. attack 15 against a
        // countered type gives 30 and uses the Critical animations.
        int damage= attacker.getUnit().attack;
-       string title="Hurt";//受击动画
+       string hurtAction="Hurt";//受击动画
        string action="Attack";//攻击动画
        if (relation[attacker.getUnit().type] == defender.getUnit().type)
        {
            damage = (int)(damage * 2f);
            action = "Critical";
-           title = "CriticalHurt";
+           hurtAction = "CriticalHurt";
        }
        
        // Returns the remaining hp, which may be below zero.
@@ -138,7 +138,7 @@ public class BattleLogic  {
        // Each hit records, in this order, the attack, the hurt with its damage, and the defender's
        // updated quantity.
        actionSequence.Add(new ActionSequence( action, attacker.getPos(), defender.getPos(), isPlayerAttack));
-       actionSequence.Add(new ActionSequence(title, defender.getPos(), !isPlayerAttack,damage));
+       actionSequence.Add(new ActionSequence(hurtAction, defender.getPos(), !isPlayerAttack,damage));
        actionSequence.Add(new ActionSequence("ShowQuantity", defender.getPos(), !isPlayerAttack, ((Unit)defender).num));
 
        if (hp <= 0)//阵亡
