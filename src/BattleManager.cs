@@ -131,10 +131,10 @@ public class BattleManager {
 		}
 	}
 	/// <summary>
-	/// p is the tile's battleID, which selects the enemy list for this stage.
+	/// battleID comes from the tile and selects the enemy list for this stage.
 	/// </summary>
-	void battleHandle(int p){
-		EnemyList el = BattleProperty.getBattle (sim.stage, p);
+	void battleHandle(int battleID){
+		EnemyList el = BattleProperty.getBattle (sim.stage, battleID);
 		units = new List<IUnit> ();
 		for (int i = 0; i < el.units.Count; i++) {
 			UnitSequnce us = el.units[i];
