@@ -166,9 +166,9 @@ public class BattleManager {
 	}
 	public static void buyUnit (Unit.Type type)
 	{
-		List<Income> temp = BattleProperty.UnitPrice [type];
+		List<Income> price = BattleProperty.UnitPrice [type];
 		// Resources are taken only when they cover the price; the panel refreshes either way.
-		if (instance.sim.costResource (temp)) {
+		if (instance.sim.costResource (price)) {
 			instance.addUnit(new UnitSequnce(type, 1));
 		}
 		instance.open ();
