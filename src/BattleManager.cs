@@ -178,36 +178,36 @@ public class BattleManager {
 	/// 2 to 0, until no other type holds it. This needs an owned unit of the type.
 	/// </summary>
 	void addUnit(UnitSequnce us){
-		int tempP = 0;
-		Unit temp = null;
+		int pos = 0;
+		Unit owned = null;
 		for(int i = 0;i<myUnits.Count;i++){
 			if(myUnits[i].type == us.type){
-				tempP = myUnits[i].getPos();
+				pos = myUnits[i].getPos();
 				myUnits[i].num += us.num;
 				myUnits[i].init();
-				temp = myUnits[i];
+				owned = myUnits[i];
 			}
 		}
 		// The loop ends only if one of positions 0, 1 and 2 is free of other types.
 		while(true){
-			bool b = false;
+			bool taken = false;
 			for(int j = 0;j<myUnits.Count;j++){
 				if(myUnits[j].type!=us.type){
-					if(myUnits[j].getPos() == tempP){
-						b = true;
+					if(myUnits[j].getPos() == pos){
+						taken = true;
 						break;
 					}
 				}
 			}
-			if(!b){
+			if(!taken){
 				break;
 			}
 			else{
-				tempP++;
-				if(tempP == 3){
-					tempP =0;
+				pos++;
+				if(pos == 3){
+					pos =0;
 				}
-				temp.setPos(tempP);
+				owned.setPos(pos);
 			}
 		}
 	}
