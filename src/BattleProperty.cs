@@ -139,11 +139,10 @@ public class BattleProperty
 	public static List<Invader> getInvaders (int stage)
 	{
 		List<Invader> list = new List<Invader> ();
-		List<Invader> list2 = Invaders [stage];
-		for (int i = 0; i < list2.Count; i++) {
-			Invader invader = list2 [i];
-			Invader invader2 = new Invader (invader.id, invader.location, invader.target, invader.delay);
-			list.Add (invader2);
+		List<Invader> stored = Invaders [stage];
+		for (int i = 0; i < stored.Count; i++) {
+			Invader invader = stored [i];
+			list.Add (new Invader (invader.id, invader.location, invader.target, invader.delay));
 		}
 		return list;
 	}
