@@ -302,7 +302,7 @@ public class BattleView : GUIPanel {
 	}
 	
 
-	private void magicAttack(GameObject go, GameObject gameObject) {
+	private void magicAttack(GameObject go, GameObject target) {
 		GameObject flying;
 		if (BattleAnimationProperty.flyingObject.ContainsKey(go.name)) {
 			string path = "Prefabe/Effects/";
@@ -316,7 +316,7 @@ public class BattleView : GUIPanel {
 			
 		// The projectile takes 0.5 s to reach the target, inside the 1 s gap next() leaves for
 		// wand attacks.
-		Tween.moveTo(flying, gameObject.transform.position, 0.5f, Tween.easeType.linear);
+		Tween.moveTo(flying, target.transform.position, 0.5f, Tween.easeType.linear);
 		if (BattleAnimationProperty.bodyObject.ContainsKey(go.name)) {
 			string path = "Prefabe/Effects/";
 			path+= BattleAnimationProperty.bodyObject[go.name];
@@ -328,7 +328,7 @@ public class BattleView : GUIPanel {
 	
 	
 	
-	private void shoot(GameObject go, GameObject gameObject) {
+	private void shoot(GameObject go, GameObject target) {
 		
 		GameObject gun;
 		if (BattleAnimationProperty.flyingObject.ContainsKey(go.name)) {
@@ -343,8 +343,8 @@ public class BattleView : GUIPanel {
 			
 		// Travel time is 0.9 s, matching the next(0.9f) delay set by the caller; the "Hit" effect
 		// spawns at once, not on arrival.
-		Tween.moveTo(gun, gameObject.transform.position, 0.9f, Tween.easeType.linear);
-		PrebabeLoader.Instantiate("Hit", gameObject.transform);
+		Tween.moveTo(gun, target.transform.position, 0.9f, Tween.easeType.linear);
+		PrebabeLoader.Instantiate("Hit", target.transform);
 		if (BattleAnimationProperty.bodyObject.ContainsKey(go.name)) {
 			string path = "Prefabe/Effects/";
 			path+= BattleAnimationProperty.bodyObject[go.name];
