@@ -195,7 +195,7 @@ public class BattleView : GUIPanel {
 		showNum(actor, action.arg);
 	}
 
-	void showNum (GameObject go, int p)
+	void showNum (GameObject go, int damage)
 	{
 	}
 	
@@ -368,13 +368,13 @@ public class BattleView : GUIPanel {
 	
 	
 	/// <summary>
-	/// Schedules the next step after p seconds; after the last one, plays the win or lose effect
+	/// Schedules the next step after delay seconds; after the last one, plays the win or lose effect
 	/// and calls the end handle 2 s later.
 	/// </summary>
-	private void next(float p) {
+	private void next(float delay) {
 		animtionPoint++;
 		if (animtionPoint <actionSequence.Count) {
-			Invoke("delayStart", p);
+			Invoke("delayStart", delay);
 		} else {
 			if (logic.isWin) {
 				transform.Find("win").particleSystem.Play();
@@ -391,13 +391,13 @@ public class BattleView : GUIPanel {
 		handle(logic);
 	}
 	
-	private IUnit getUnit(int p)
+	private IUnit getUnit(int pos)
 	{
-		return units[p];
+		return units[pos];
 	}
 	
-	private GameObject getActor(int p)
+	private GameObject getActor(int pos)
 	{
-		return GOs[p];
+		return GOs[pos];
 	}
 }
