@@ -297,7 +297,7 @@ public class BattleView : GUIPanel {
 		
 	}
 	
-	private void showUnitDetail(int playerPos, string childname)
+	private void showUnitDetail(int pos, string childname)
 	{
 	}
 	
