@@ -272,21 +272,21 @@ public class BattleView : GUIPanel {
 	private void showDetail(ActionSequence action)
 	{
 		int pos = action.actor+1;
-		int pos1 = action.reciver+1;
+		int rPos = action.reciver+1;
 		if (!action.isPlayer) {
 			pos += 4;
-		} else if(pos1 != 0){
-			pos1 += 4;
+		} else if(rPos != 0){
+			rPos += 4;
 		}
 		
 		int playerPos = 0;
 		int enemyPos = 0;
 		if (pos >4) {
-			playerPos = pos1;
+			playerPos = rPos;
 			enemyPos = pos;
 		} else {
 			playerPos = pos;
-			enemyPos = pos1;
+			enemyPos = rPos;
 		}
 		
 		
