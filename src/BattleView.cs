@@ -124,7 +124,7 @@ public class BattleView : GUIPanel {
 		}
 		// Digits are drawn left to right into up to three slots; any digit past the third
 		// overwrites the third slot, so e.g. 1234 shows "1", "2", "4".
-		string num = action.arg+string.Empty;
+		string num = action.arg.ToString();
 		GameObject actor = getActor(pos);
 		Quan1Pics[actor].clear();
 		Quan2Pics[actor].clear();
