@@ -50,14 +50,14 @@ public class Unit :IUnit
 			num = hp = 0;
 			return getHp();
 		}
-		int hardLeft = damage - desNum * bu.hp;
-		if(hp > hardLeft)
+		int damageLeft = damage - desNum * bu.hp;
+		if(hp > damageLeft)
 		{
-			hp -= hardLeft;
+			hp -= damageLeft;
 		}
 		else{
 			hp = hp + bu.hp;
-			hp -= hardLeft;
+			hp -= damageLeft;
 			num--;
 		}
 		if(num <= 0)
