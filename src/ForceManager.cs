@@ -5,9 +5,8 @@ using UnityEngine;
 /// </summary>
 public class ForceManager : MonoBehaviour {
     private void Awake() {
-        GameObject g1 = GameObject.Find("ForceButton");
-        ButtonPlane b1 = g1.GetComponent<ButtonPlane>();
-        b1.ed.addEventListener("Click", "open", this);
+        ButtonPlane button = GameObject.Find("ForceButton").GetComponent<ButtonPlane>();
+        button.ed.addEventListener("Click", "open", this);
     }
 
     public void open() {
