@@ -145,47 +145,47 @@ public class StageProperty
 
     /// <summary>
     /// Only the stages listed here have an entry, so callers must check with ContainsKey or
-    /// TryGetValue, because stages 0 to 2 and 7 have no key. The `as` cast on a freshly built list
-    /// of the same type never yields null. The integer argument of DisasterPlan is kept as written.
+    /// TryGetValue, because stages 0 to 2 and 7 have no key. The integer argument of DisasterPlan is
+    /// kept as written.
     /// </summary>
     private static void initDisaster() {
         List<DisasterPlan> disasters;
-        disasters = stageDisaster[3] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[3] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire,120));
 
-        disasters = stageDisaster[4] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[4] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 120));
 
-        disasters = stageDisaster[5] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[5] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 120));
 
-        disasters = stageDisaster[6] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[6] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 90));
 
-        disasters = stageDisaster[8] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[8] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 90));
 
 
-        disasters = stageDisaster[9] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[9] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Dry, 90));
 
-        disasters = stageDisaster[10] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[10] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 80));
         disasters.Add(new DisasterPlan(DisasterModel.Type.Dry, 85));
 
-        disasters = stageDisaster[11] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[11] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 82));
         disasters.Add(new DisasterPlan(DisasterModel.Type.Dry, 84));
 
-        disasters = stageDisaster[12] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[12] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 84));
         disasters.Add(new DisasterPlan(DisasterModel.Type.Dry, 83));
 
-        disasters = stageDisaster[13] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[13] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 85));
         disasters.Add(new DisasterPlan(DisasterModel.Type.Dry, 82));
 
-        disasters = stageDisaster[14] = new List<DisasterPlan>() as List<DisasterPlan>;
+        disasters = stageDisaster[14] = new List<DisasterPlan>();
         disasters.Add(new DisasterPlan(DisasterModel.Type.Fire, 82));
         disasters.Add(new DisasterPlan(DisasterModel.Type.Dry, 80));
     }
