@@ -372,12 +372,12 @@ public class StageProperty
     private static List<Dictionary<Income.Type, int>> stageResource = new List<Dictionary<Income.Type, int>>();
 
     /// <summary>
-    /// p is inclusive, so the result covers stages 0 through p. The result is a new list on each
-    /// call. Types are not deduplicated, and a negative p returns an empty list.
+    /// stage is inclusive, so the result covers stages 0 through stage. The result is a new list on
+    /// each call. Types are not deduplicated, and a negative stage returns an empty list.
     /// </summary>
-    internal static List<Building.BuildingTypes> getStageBuildings(int p) {
+    internal static List<Building.BuildingTypes> getStageBuildings(int stage) {
         List<Building.BuildingTypes> currentBuildings = new List<Building.BuildingTypes>();
-        for (int i = 0; i <= p; i++) {
+        for (int i = 0; i <= stage; i++) {
             if (StageBuildings.ContainsKey(i))
             {
                 currentBuildings.AddRange(StageBuildings[i]);
@@ -396,13 +396,13 @@ public class StageProperty
     /// A stage listed in spSkillStage returns the shared stored list itself rather than a copy, so
     /// mutating it changes the table. All other stages get a fresh cumulative list.
     /// </summary>
-    internal static List<SkillModel.Type> getStageSkill(int p) {
+    internal static List<SkillModel.Type> getStageSkill(int stage) {
 		List<SkillModel.Type> currentSkill = new List<SkillModel.Type>();
-        if (spSkillStage.Contains(p))
+        if (spSkillStage.Contains(stage))
         {
-            return stageSkill[p];
+            return stageSkill[stage];
         }
-        for (int i = 0; i <= p; i++)
+        for (int i = 0; i <= stage; i++)
         {
             if (stageSkill.ContainsKey(i))
             {
