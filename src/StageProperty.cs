@@ -227,10 +227,10 @@ public class StageProperty
         buildingWin4.winBuild[Building.BuildingTypes.City3] = 3;
         stageLogics[6] = buildingWin4;
 
-        ProduceWin p1 = new ProduceWin();
-        p1.produceNumber[Income.Type.corp] = 9;
-        p1.produceNumber[Income.Type.industry] = 6;
-        stageLogics[7] = p1;
+        ProduceWin produceWin1 = new ProduceWin();
+        produceWin1.produceNumber[Income.Type.corp] = 9;
+        produceWin1.produceNumber[Income.Type.industry] = 6;
+        stageLogics[7] = produceWin1;
 
         ResourceWin resourceWin3 = new ResourceWin();
         resourceWin3.winResource[Income.Type.industry] = 100;
@@ -240,10 +240,10 @@ public class StageProperty
         Stage6Win stage6Logic = new Stage6Win();
         stageLogics[9] = stage6Logic;
 
-        ProduceWin p2 = new ProduceWin();
-        p2.produceNumber[Income.Type.corp] = 12;
-        p2.produceNumber[Income.Type.water] = 6;
-        stageLogics[10] = p2;
+        ProduceWin produceWin2 = new ProduceWin();
+        produceWin2.produceNumber[Income.Type.corp] = 12;
+        produceWin2.produceNumber[Income.Type.water] = 6;
+        stageLogics[10] = produceWin2;
 
         BuildingWin buildingWin5 = new BuildingWin();
         buildingWin5.winBuild[Building.BuildingTypes.Lumber3] = 3;
@@ -261,10 +261,10 @@ public class StageProperty
         battleWin.targetBattles.Add(8);
         stageLogics[12] = battleWin;
 
-        ProduceWin p3 = new ProduceWin();
-        p3.produceNumber[Income.Type.wood] = 13;
-        p3.produceNumber[Income.Type.mine] = 8;
-        stageLogics[13] = p3;
+        ProduceWin produceWin3 = new ProduceWin();
+        produceWin3.produceNumber[Income.Type.wood] = 13;
+        produceWin3.produceNumber[Income.Type.mine] = 8;
+        stageLogics[13] = produceWin3;
 
         BattleWin battle2Win = new BattleWin();
         battle2Win.targetBattles.Add(9);
