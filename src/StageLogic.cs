@@ -26,8 +26,8 @@ public class BattleWin:IStageLogic
 
     public void checkLost(Invader invader)
     {
-        Building.BuildingTypes b = GameObject.Find("di" + invader.target).GetComponent<Building>().type;
-        if (b == Building.BuildingTypes.Base)
+        Building.BuildingTypes targetType = GameObject.Find("di" + invader.target).GetComponent<Building>().type;
+        if (targetType == Building.BuildingTypes.Base)
         {
             sim.lost();
         }
@@ -81,24 +81,24 @@ public class BuildingWin:IStageLogic
         {
             Building.BuildingTypes type = entry.Key;
             int num = entry.Value;
-            int temp = 0;
+            int count = 0;
             for (int i = 0; i < sim.allBuildings.Count; i++)
             {
                 if (sim.allBuildings[i].type == type)
                 {
-                    temp++;
+                    count++;
                 }
             }
             if (isLess)
             {
-                if (temp > num)
+                if (count > num)
                 {
                     return;
                 }
             }
             else
             {
-                if (temp < num)
+                if (count < num)
                 {
                     return;
                 }
