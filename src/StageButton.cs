@@ -7,8 +7,7 @@ public class StageButton : NGUIpanel {
 	void enter(){
 		// The stage number follows the first five characters of the object name; a name of five
 		// characters or fewer, or a non-number after them, throws.
-		int i = int.Parse(name.Substring(5, name.Length - 5));
-		Sim.StageIndex = i;
+		Sim.StageIndex = int.Parse(name.Substring(5, name.Length - 5));
 		Gateway.ChangeScene("game");
 	}
 	internal string getStageName()
