@@ -90,18 +90,18 @@ public class IncomeManager {
         {
             return;
         }
-        Building.BuildingTypes b2 = type;
+        Building.BuildingTypes lastType = type;
         // Walks down the upgrade chain to terrain, adding each earlier stage's population cost, so
         // the whole population spent is refunded.
         while (true)
         {
-            b2 = BuildProperty.getLastBuilding(b2);
-            MonoBehaviour.print(b2);
-            if (BuildProperty.getTerrain(b2) == b2)
+            lastType = BuildProperty.getLastBuilding(lastType);
+            MonoBehaviour.print(lastType);
+            if (BuildProperty.getTerrain(lastType) == lastType)
             {
                 break;
             }
-            List<Income> lastPrice = BuildProperty.getPrice(b2);
+            List<Income> lastPrice = BuildProperty.getPrice(lastType);
             for (int i = 0; i < lastPrice.Count; i++)
             {
                 if (lastPrice[i].type == Income.Type.population)
@@ -164,8 +164,8 @@ public class IncomeManager {
         {
             // Finds neighbours by object name, so every grid tile must be named "di" plus its
             // index.
-            Building b2 = GameObject.Find("di"+around[i]).GetComponent<Building>();
-            fullNum+=IncomeProperty.getBuff(b2.type, b.getClass());
+            Building neighbour = GameObject.Find("di"+around[i]).GetComponent<Building>();
+            fullNum+=IncomeProperty.getBuff(neighbour.type, b.getClass());
         }
         return fullNum;
     }
