@@ -58,16 +58,16 @@ public class IncomeManager {
 
     private int sameBuildingNumber(Building.BuildingTypes type)
     {
-        int i = 0;
+        int count = 0;
         string buildClass = BuildProperty.BuildingDetail[type].buildingClass;
         for (int j = 0; j < allBuildings.Count; j++)
         {
             if (allBuildings[j].getClass()== buildClass)
             {
-                i++;
+                count++;
             }
         }
-        return i;
+        return count;
     }
 
     public void buildingDestroy(Building.BuildingTypes type)
