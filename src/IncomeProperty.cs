@@ -101,13 +101,13 @@ public class IncomeProperty
   /// a Farm adds 2, and if that City2's terrain also has a buff listing "Farm", that buff's num is
   /// added too. It returns 0 when neither applies.
   /// </summary>
-  public static int getBuff(Building.BuildingTypes otherBuilding, string building)
+  public static int getBuff(Building.BuildingTypes otherBuilding, string buildingClass)
   {
     int value = 0;
     if (incomeBuff.ContainsKey(otherBuilding))
     {
       IncomeBuff b = incomeBuff[otherBuilding];
-      if (b.effectBuildingClass.Contains(building))
+      if (b.effectBuildingClass.Contains(buildingClass))
       {
         value += b.num;
       }
@@ -117,7 +117,7 @@ public class IncomeProperty
     if (terranIncomeBuff.ContainsKey(BuildProperty.getTerrain(otherBuilding)))
     {
       IncomeBuff b = terranIncomeBuff[BuildProperty.getTerrain(otherBuilding)];
-      if (b.effectBuildingClass.Contains(building))
+      if (b.effectBuildingClass.Contains(buildingClass))
       {
         value += b.num;
       }
