@@ -204,7 +204,7 @@ public class IncomeProperty
   /// </summary>
   public static string getResourceDetail(Income.Type type)
   {
-    return ResourceDes[type] + "" + IncomeManager.getStroage(type);
+    return ResourceDes[type] + IncomeManager.getStroage(type);
   }
 
   private static void setType(string buildingClass, Income.Type type)
@@ -245,7 +245,7 @@ public class IncomeProperty
     {
       return buildingStore[type];
     }
-    string str = type + "";
+    string str = type.ToString();
     int lv = int.Parse(str.Substring(str.Length - 1, 1));
     return storage[lv - 1];
   }

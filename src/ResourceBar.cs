@@ -28,7 +28,7 @@ public class ResourceBar {
 			if (item.Key == Income.Type.None) {
 				continue;
 			}
-			string text = item.Value + string.Empty;
+			string text = item.Value.ToString();
 			if (item.Key != Income.Type.population) {
 				text += "/" + IncomeManager.getStroage(item.Key);
 			}
