@@ -112,7 +112,7 @@ public class Building : MonoBehaviour {
 		if (model.buildingClass == "City") {
 			getIncome();
 		} else {
-			TimeHandle = EventTimeHandle.newHandleRepeat(4, getIncome);
+			TimeHandle = EventTimeHandle.newHandleRepeat(IncomeProperty.IncomeTime, getIncome);
 		}
 	}
 
