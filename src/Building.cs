@@ -182,10 +182,9 @@ public class Building : MonoBehaviour {
 	}
 
 	private void buildingAniamtion() {
-		var i = transform.childCount;
 		// Two children means terrain plus building view; only then is the building model removed
 		// before the scaffold animation.
-		if (i==2 && transform.Find("buildingView") != null) {
+		if (transform.childCount==2 && transform.Find("buildingView") != null) {
 			Destroy(transform.Find("buildingView").gameObject);
 		}
 		PrebabeLoader.InstantiateByString("Prefabe/Building/BuildingAnimation",transform);
