@@ -13,8 +13,7 @@ public class UpgradeDetail : NGUIpanel {
 		// removed.
 		if(info.IndexOf("<<<>>>")!=-1){
 
-			Income temp = IncomeManager.getIncomeMethod(b);
-			int plus = temp.num - IncomeProperty.getIncome(b.type).num;
+			int plus = IncomeManager.getIncomeMethod(b).num - IncomeProperty.getIncome(b.type).num;
 			if(plus == 0){
 				info = info.Replace("<<<>>>", string.Empty);
 			}
