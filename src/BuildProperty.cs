@@ -496,9 +496,7 @@ public class BuildProperty
     /// </summary>
     public static List<Income> getPrice(BuildingTypes type)
     {
-        List<Income> result = new List<Income>(BuildingPrice[type]);
-
-        return result;
+        return new List<Income>(BuildingPrice[type]);
     }
 
     /// <summary>
