@@ -95,9 +95,9 @@ public class Sim : MonoBehaviour
         // Layout key is picked by which reference ratio the screen is nearer: 1024x768 gives
         // 1.333, 0.447 from 1.78 and about 0.003 from 1.33, so the key is "43".
         float caculateRate = (float)Screen.width / (float)Screen.height;
-        float cha43 = Mathf.Abs(caculateRate - 1.78f);
-        float cha169 = Mathf.Abs(caculateRate - 1.33f);
-        if (cha43 > cha169)
+        float cha169 = Mathf.Abs(caculateRate - 1.78f);
+        float cha43 = Mathf.Abs(caculateRate - 1.33f);
+        if (cha169 > cha43)
         {
             key = "43";
         }
@@ -105,7 +105,7 @@ public class Sim : MonoBehaviour
         {
             key = "169";
         }
-        print (caculateRate + " rate " + cha169 + " cha43 " + cha43 + " cha169 " + key);
+        print (caculateRate + " rate " + cha43 + " cha43 " + cha169 + " cha169 " + key);
 
         layoutData ld = layoutData.getData(key);
         injectLayoutData(ld);
