@@ -94,7 +94,7 @@ public class Sim : MonoBehaviour
 
         // Layout key is picked by which reference ratio the screen is nearer: 1024x768 gives
         // 1.333, 0.447 from 1.78 and about 0.003 from 1.33, so the key is "43".
-        float caculateRate = (float)Screen.width / (float)Screen.height;
+        float caculateRate = (float)Screen.width / Screen.height;
         float cha169 = Mathf.Abs(caculateRate - 1.78f);
         float cha43 = Mathf.Abs(caculateRate - 1.33f);
         if (cha169 > cha43)
