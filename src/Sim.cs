@@ -457,11 +457,11 @@ public class Sim : MonoBehaviour
         return true;
     }
 
-    internal static void stopClick(float p)
+    internal static void stopClick(float delay)
     {
         instance.canClick = false;
-        // Clicks come back after p seconds via enabelClick.
-        SharpTimer.delay(instance,"enabelClick", p);
+        // Clicks come back after delay seconds via enabelClick.
+        SharpTimer.delay(instance,"enabelClick", delay);
     }
 
     public void enabelClick()
@@ -514,11 +514,11 @@ public class Sim : MonoBehaviour
         Sim.startAllClick();
     }
 
-    internal static void stopAllClick(int p)
+    internal static void stopAllClick(int delay)
     {
         Sim.stopAllClick();
-        // Input and HUD come back after p seconds.
-        instance.Invoke("startAllClickInstance", p);
+        // Input and HUD come back after delay seconds.
+        instance.Invoke("startAllClickInstance", delay);
     }
 
     internal void lost()
