@@ -239,8 +239,8 @@ public class Sim : MonoBehaviour
     //test
     void testBattleLogic()
     {
-        List<IUnit> a = new List<IUnit>();
-        List<IUnit> e = new List<IUnit>();
+        List<IUnit> player = new List<IUnit>();
+        List<IUnit> enemy = new List<IUnit>();
         BattleUnit bu = new BattleUnit();
         bu.attack = 3;
         bu.hp = 10;
@@ -250,7 +250,7 @@ public class Sim : MonoBehaviour
         unit.bu = bu;
         unit.num = 2;
         unit.init();
-        a.Add(unit);
+        player.Add(unit);
         //------------------2
         bu = new BattleUnit();
         bu.attack = 1;
@@ -262,7 +262,7 @@ public class Sim : MonoBehaviour
         unit.num = 1;
         unit.init();
         unit.setPos(1);
-        a.Add(unit);
+        player.Add(unit);
         //------------------3
         bu = new BattleUnit();
         bu.attack = 4;
@@ -273,10 +273,10 @@ public class Sim : MonoBehaviour
         unit.bu = bu;
         unit.num = 1;
         unit.init();
-        e.Add(unit);
+        enemy.Add(unit);
         //-----------------
         BattleLogic logic = new BattleLogic();
-        logic.startBattle(a, e);
+        logic.startBattle(player, enemy);
 
     }
 
