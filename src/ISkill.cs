@@ -9,6 +9,6 @@ public interface ISkill
     /// Candidate target buildings for the skill.
     /// </summary>
     List<Building> getAvailableBuilinds();//选择位置集
-    void setModel(Building obj);//选择单位置值
+    void setModel(Building target);//选择单位置值
     bool act();//执行技能
 }

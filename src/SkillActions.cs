@@ -37,9 +37,9 @@ public class ChangeTerrain : ISkill
         return false;
     }
 
-    public void setModel(Building obj)
+    public void setModel(Building target)
     {
-        setTarget(obj);
+        setTarget(target);
     }
 
     public List<Building> getAvailableBuilinds()
@@ -81,7 +81,7 @@ public class Countdown : ISkill
         return true;
     }
 
-    public void setModel(Building obj)
+    public void setModel(Building target)
     {
 
     }
@@ -108,7 +108,7 @@ public class Identification : ISkill
         return true;
     }
 
-    public void setModel(Building obj)
+    public void setModel(Building target)
     {
 
     }
@@ -135,7 +135,7 @@ public class PlusProduce : ISkill
 
     }
 
-    public void setModel(Building obj)
+    public void setModel(Building target)
     {
 
     }
@@ -195,10 +195,10 @@ public class ToWater : ISkill
         nearType = Building.BuildingTypes.Water;
     }
 
-    public void setModel(Building obj)
+    public void setModel(Building target)
     {
-        index = obj.getIndex();
-        ct.setModel(obj);
+        index = target.getIndex();
+        ct.setModel(target);
     }
 
     public bool act()
@@ -265,7 +265,7 @@ public class addDefend : ISkill
         this.DefendClass = DefendClass;
     }
 
-    public void setModel(Building obj)
+    public void setModel(Building target)
     {
         throw new NotImplementedException();
     }
