@@ -79,8 +79,8 @@ public class FireDisaster : IDisaster {
 		return new DisasterResult(!girds.Contains(target.getIndex()), target);
 	}
 
-	public void action(Building index)
+	public void action(Building tile)
 	{
-		index.changeTo(Building.BuildingTypes.Desert);
+		tile.changeTo(Building.BuildingTypes.Desert);
 	}
 }

@@ -10,5 +10,5 @@ public interface IDisaster
     /// </summary>
     List<Building> getGrids(Sim sim);//门雷 单体
     DisasterResult getResult(Sim sim,List<int> girds);
-    void action(Building index);
+    void action(Building tile);
 }
