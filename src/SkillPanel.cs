@@ -236,9 +236,9 @@ public class SkillPanel : NGUIpanel {
 	/// <summary>
 	/// Yields one skill per slot in dictionary order; single-entry chains show their only skill.
 	/// </summary>
-	List<SkillModel.Type> getList(Dictionary<int, List<SkillModel.Type>> Array){
+	List<SkillModel.Type> getList(Dictionary<int, List<SkillModel.Type>> skillArray){
 		List<SkillModel.Type> l = new List<SkillModel.Type> ();
-		foreach(KeyValuePair<int,List<SkillModel.Type>> item in Array){
+		foreach(KeyValuePair<int,List<SkillModel.Type>> item in skillArray){
 			if(item.Value.Count>1)
 				l.Add( getCurrentSkill(item.Value));
 			else
