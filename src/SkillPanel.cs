@@ -282,9 +282,9 @@ public class SkillPanel : NGUIpanel {
 	/// <summary>
 	/// Stores the state for this opening, then shows the city tab.
 	/// </summary>
-	public void setMenu(List<SkillModel.Type> list,List<SkillModel.Type> disablelist,Dictionary<SkillModel.Type, List<Building.BuildingTypes>> lackBuildings, Action<SkillModel.Type> chooseHanle, Dictionary<Income.Type, int> resource){
+	public void setMenu(List<SkillModel.Type> availablelist,List<SkillModel.Type> disablelist,Dictionary<SkillModel.Type, List<Building.BuildingTypes>> lackBuildings, Action<SkillModel.Type> chooseHanle, Dictionary<Income.Type, int> resource){
 		this.resource = resource;
-		availablelist = list;
+		this.availablelist = availablelist;
 		this.disablelist = disablelist;
 		this.lackBuildings = lackBuildings;
 		this.chooseHanle = chooseHanle;
