@@ -273,8 +273,7 @@ public class addDefend : ISkill
     public bool act()
     {
         MonoBehaviour.print(type + " " + DefendClass + " " + lenght);
-        DefendDisaster dd = new DefendDisaster(type, DefendClass, lenght);
-        DisasterManager.addDefender(dd);
+        DisasterManager.addDefender(new DefendDisaster(type, DefendClass, lenght));
         return true;
     }
 
