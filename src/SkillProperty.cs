@@ -77,8 +77,7 @@ public class SkillProperty
     model.prefixBuilding = new List<Building.BuildingTypes>();
     model.prefixBuilding.Add(Building.BuildingTypes.City3);
     model.prefixBuilding.Add(Building.BuildingTypes.City4);
-    addDefend defend = new addDefend(DisasterModel.Type.Dry, "WaterMiner");
-    model.action = defend;
+    model.action = new addDefend(DisasterModel.Type.Dry, "WaterMiner");
 
     model = new SkillModel();
     skillDetail[SkillModel.Type.ToSea] = model;
