@@ -29,8 +29,7 @@ public class Dry : FireDisaster {
 		for (int i = 0; i < siz; i++) {
 			if(BuildProperty.getTerrain(sim.allBuildings[i].type) == effectType) {
 				// Stores the tile index parsed from its name, not its position in allBuildings.
-				int index = sim.allBuildings[i].getIndex();
-				candidate.Add(index);
+				candidate.Add(sim.allBuildings[i].getIndex());
 			}
 		}
 		return candidate;
