@@ -253,18 +253,14 @@ public class DisasterManager {
 
     private List<int> getGrids(DisasterModel.Type type)
     {
-        string className = string.Empty;
         List<int> grids = new List<int>();
-        int length=0;
         // Every defender entry matching the type adds its grids, so duplicates are possible and
         // harmless for membership tests.
         for (int i = 0; i < defender.Count; i++)
         {
             if (defender[i].disaterType == type)
             {
-                className = defender[i].defenderClass;
-                length = defender[i].length;
-                grids.AddRange(getDefenderGrids(length, className));
+                grids.AddRange(getDefenderGrids(defender[i].length, defender[i].defenderClass));
             }
         }
         return grids;
