@@ -57,26 +57,26 @@ public class MathTool {
 	/// <summary>
 	/// Adds and caps only at the top, e.g. (8, 5, 10) gives 10; there is no lower bound.
 	/// </summary>
-	internal static int plusWithLimt (int p, int p_2, int p_3)
+	internal static int plusWithLimt (int value, int amount, int limit)
 	{
-		p += p_2;
-		if (p > p_3) {
-			p = p_3;
+		value += amount;
+		if (value > limit) {
+			value = limit;
 		}
-		return p;
+		return value;
 	}
 
 	/// <summary>
-	/// Clamps p_3 into the range p to p_2, e.g. (0, 10, 15) gives 10 and (0, 10, -3) gives 0.
+	/// Clamps value into the range min to max, e.g. (0, 10, 15) gives 10 and (0, 10, -3) gives 0.
 	/// </summary>
-	internal static int range (int p, int p_2, int p_3)
+	internal static int range (int min, int max, int value)
 	{
-		if (p_3 < p) {
-			return p;
-		} else if (p_3 > p_2) {
-			return p_2;
+		if (value < min) {
+			return min;
+		} else if (value > max) {
+			return max;
 		} else {
-			return p_3;
+			return value;
 		}
 	}
 }
