@@ -187,26 +187,26 @@ public class EventTimeHandle : IEventTime
     private Action action;
     private bool isRepeat;
     string actionString = string.Empty;
-    internal static EventTimeHandle newHandleRepeat(int p, Action action)
+    internal static EventTimeHandle newHandleRepeat(int time, Action action)
     {
         EventTimeHandle newHandle = new EventTimeHandle();
         newHandle.isRepeat = true;
-        newHandle.StartTime = p;
-        newHandle.time = p;
+        newHandle.StartTime = time;
+        newHandle.time = time;
         newHandle.action = action;
         EventManager.add(newHandle);
         return newHandle;
     }
 
     /// <summary>
-    /// Calls the public parameterless method p_2 on obj once after p ticks.
+    /// Calls the public parameterless method methodName on obj once after time ticks.
     /// </summary>
-    internal static void newHandle(int p, string p_2, object obj)
+    internal static void newHandle(int time, string methodName, object obj)
     {
         EventTimeHandle newHandle = new EventTimeHandle();
         newHandle.obj = obj;
-        newHandle.time = p;
-        newHandle.actionString = p_2;
+        newHandle.time = time;
+        newHandle.actionString = methodName;
         EventManager.add(newHandle);
     }
 }
