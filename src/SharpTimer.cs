@@ -136,15 +136,15 @@ public class SharpTimer:MonoBehaviour {
 	}
 
     /// <summary>
-    /// Calls p on each GUI event for p_3 seconds.
+    /// Calls function on each GUI event for duration seconds.
     /// </summary>
-    internal static void OnGUI(string p, object obj, int p_3)
+    internal static void OnGUI(string function, object obj, int duration)
     {
         SharpTimer timer = (PrebabeLoader.Instantiate("Timer")as GameObject).GetComponent<SharpTimer>();
 		timer.obj = obj;
-		timer.function = p;
+		timer.function = function;
 		timer.isOnGUI=true;
 		buffers[timer]=timer;
-		timer.Invoke("destroy",p_3);
+		timer.Invoke("destroy",duration);
     }
 }
