@@ -78,7 +78,7 @@ public class SharpTimer:MonoBehaviour {
 	/// </summary>
 	public static SharpTimer delay(object obj, string function, float delayTime)
     {
-        SharpTimer timer = (PrebabeLoader.Instantiate ("Timer")as GameObject).GetComponent<SharpTimer>();
+        SharpTimer timer = PrebabeLoader.Instantiate ("Timer").GetComponent<SharpTimer>();
 		timer.gameObject.name="delay "+obj;
 		timer.obj = obj;
 		timer.function = function;
@@ -109,7 +109,7 @@ public class SharpTimer:MonoBehaviour {
     /// </summary>
     internal static SharpTimer update(object obj, string function)
     {
-        SharpTimer timer = (PrebabeLoader.Instantiate("Timer")as GameObject).GetComponent<SharpTimer>();
+        SharpTimer timer = PrebabeLoader.Instantiate("Timer").GetComponent<SharpTimer>();
 		timer.gameObject.name="delay";
 		timer.obj = obj;
 		timer.function = function;
@@ -120,7 +120,7 @@ public class SharpTimer:MonoBehaviour {
 
     internal static SharpTimer update(object obj, string fun,float duration)
     {
-         SharpTimer timer = (PrebabeLoader.Instantiate("Timer")as GameObject).GetComponent<SharpTimer>();
+         SharpTimer timer = PrebabeLoader.Instantiate("Timer").GetComponent<SharpTimer>();
 		
 		timer.obj = obj;
 		timer.function = fun;
@@ -140,7 +140,7 @@ public class SharpTimer:MonoBehaviour {
     /// </summary>
     internal static void OnGUI(string function, object obj, int duration)
     {
-        SharpTimer timer = (PrebabeLoader.Instantiate("Timer")as GameObject).GetComponent<SharpTimer>();
+        SharpTimer timer = PrebabeLoader.Instantiate("Timer").GetComponent<SharpTimer>();
 		timer.obj = obj;
 		timer.function = function;
 		timer.isOnGUI=true;
