@@ -34,15 +34,13 @@ public class StringMethod
     {
         Type type = obj.GetType();
         MethodInfo method1 = type.GetMethod(methodName);
-        object[] o = { arg };
-        return method1.Invoke(obj, o);
+        return method1.Invoke(obj, new object[] { arg });
     }
     public static void invoke(object obj, string methodName, object arg)
     {
         Type type = obj.GetType();
         MethodInfo method1 = type.GetMethod(methodName);
-        object[] o = { arg };
-        method1.Invoke(obj, o);
+        method1.Invoke(obj, new object[] { arg });
     }
     /// <summary>
     /// args must match the method's parameter list in count and type.
