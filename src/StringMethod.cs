@@ -17,14 +17,14 @@ public class StringMethod
     {
         Type type = obj.GetType();
         // GetMethod finds public methods only; a missing name gives null and Invoke throws.
-        MethodInfo method1 = type.GetMethod(methodName);
-        method1.Invoke(obj, null);
+        MethodInfo method = type.GetMethod(methodName);
+        method.Invoke(obj, null);
     }
     public static void invoke(MethodObject mo)
     {
         Type type = mo.obj.GetType();
-        MethodInfo method1 = type.GetMethod(mo.method);
-        method1.Invoke(mo.obj, null);
+        MethodInfo method = type.GetMethod(mo.method);
+        method.Invoke(mo.obj, null);
     }
 	
     /// <summary>
@@ -33,14 +33,14 @@ public class StringMethod
     public static object invokeResult(object obj, string methodName, object arg)
     {
         Type type = obj.GetType();
-        MethodInfo method1 = type.GetMethod(methodName);
-        return method1.Invoke(obj, new object[] { arg });
+        MethodInfo method = type.GetMethod(methodName);
+        return method.Invoke(obj, new object[] { arg });
     }
     public static void invoke(object obj, string methodName, object arg)
     {
         Type type = obj.GetType();
-        MethodInfo method1 = type.GetMethod(methodName);
-        method1.Invoke(obj, new object[] { arg });
+        MethodInfo method = type.GetMethod(methodName);
+        method.Invoke(obj, new object[] { arg });
     }
     /// <summary>
     /// args must match the method's parameter list in count and type.
@@ -48,7 +48,7 @@ public class StringMethod
     public static void invoke(object obj, string methodName, object[] args)
     {
         Type type = obj.GetType();
-        MethodInfo method1 = type.GetMethod(methodName);
-        method1.Invoke(obj, args);
+        MethodInfo method = type.GetMethod(methodName);
+        method.Invoke(obj, args);
     }
 }
