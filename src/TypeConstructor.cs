@@ -7,8 +7,7 @@ public class TypeConstructor {
 	public static object generate(Type type){
 		// Needs a public parameterless constructor; otherwise ci is null and Invoke throws.
 		ConstructorInfo ci=type.GetConstructor(new Type[]{});//获取类型T的构造函数，没有参数
-		   object instance = ci.Invoke(new object[]{});
-		return instance;
+		return ci.Invoke(new object[]{});
 	}
 	
 
@@ -18,7 +17,6 @@ public class TypeConstructor {
 	public static object generate(object typeObj){
 		Type type =typeObj .GetType();
 		ConstructorInfo ci=type.GetConstructor(new Type[]{});//获取类型T的构造函数，没有参数
-		   object instance = ci.Invoke(new object[]{});
-		return instance;
+		return ci.Invoke(new object[]{});
 	}
 }
