@@ -54,7 +54,7 @@ public class Schedule
             if (delayValue >= 0)
             {
                 // Overdue runs rounded up, at least one: 25 s late with interval 10 gives 3.
-                int times = (int)Mathf.Ceil((float)(delayValue) / (float)(items[a].interval));
+                int times = (int)Mathf.Ceil((float)(delayValue) / items[a].interval);
                 if (times == 0)
                 {
                     times++;
