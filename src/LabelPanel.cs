@@ -94,12 +94,12 @@ public class LabelPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows p now and clears it after p_2 seconds; Invoke finds "hide" by name.
+    /// Shows text now and clears it after delay seconds; Invoke finds "hide" by name.
     /// </summary>
-    internal void delayHide(string p, float p_2)
+    internal void delayHide(string text, float delay)
     {
-        setLabel(p);
-        Invoke("hide", p_2);
+        setLabel(text);
+        Invoke("hide", delay);
     }
 
     void Update()
