@@ -138,14 +138,14 @@ public class HUD : MonoBehaviour
         }
     }
 
-    internal static void addLayer2(string p, object layer)
+    internal static void addLayer2(string methodName, object layer)
     {
         if (instance.layersSequence2.Contains(layer))
         {
             return;
         }
         instance.layersSequence2.Add(layer);
-        instance.layers2[layer] = p;
+        instance.layers2[layer] = methodName;
         instance.layer2Count = instance.layersSequence2.Count;
     }
 
@@ -153,22 +153,22 @@ public class HUD : MonoBehaviour
     /// Adding a layer already present moves it to the end of the draw order: it is queued for
     /// removal, then re-added on the next FixedUpdate.
     /// </summary>
-    internal static void addLayer(string p, object layer)
+    internal static void addLayer(string methodName, object layer)
     {
         if (instance.layersSequence.Contains(layer))
         {
             removeLayer(layer);
-            delayAddLayer(p, layer);
+            delayAddLayer(methodName, layer);
             return;
         }
         instance.layersSequence.Add(layer);
-        instance.layers[layer] = p;
+        instance.layers[layer] = methodName;
         instance.layerCount = instance.layersSequence.Count;
     }
 
-    private static void delayAddLayer(string p, object layer)
+    private static void delayAddLayer(string methodName, object layer)
     {
-        instance.delaylayers[layer] = p;
+        instance.delaylayers[layer] = methodName;
     }
 
     internal static void addLayer2(IGUI layer)
@@ -211,13 +211,13 @@ public class HUD : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the whole HUD for p seconds; the timer calls Show by name, so that public method must
+    /// Hides the whole HUD for duration seconds; the timer calls Show by name, so that public method must
     /// keep its name.
     /// </summary>
-    internal static void hide(float p)
+    internal static void hide(float duration)
     {
         HUD.hide();
-        SharpTimer.delay(instance, "Show", p);
+        SharpTimer.delay(instance, "Show", duration);
     }
 
     public void Show()
