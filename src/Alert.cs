@@ -247,8 +247,8 @@ public class Alert : IGUI {
         return instance;
     }
 
-    internal static void show(IGUI rg, float duration) {
-        Alert a = show(rg);
+    internal static void show(IGUI igui, float duration) {
+        Alert a = show(igui);
         a.noButton = true;
         SharpTimer.delay(a, "hide", duration);
     }
