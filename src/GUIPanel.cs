@@ -42,9 +42,9 @@ public class GUIPanel : MonoBehaviour {
     /// </summary>
     protected void listen() {
         for (int i = 0; i < transform.GetChildCount(); i++) {
-            ButtonPlane panel = transform.GetChild(i).GetComponent<ButtonPlane>();
-            if (panel != null)
-                panel.ed.addEventListener("Click", "getEvent", this);
+            ButtonPlane button = transform.GetChild(i).GetComponent<ButtonPlane>();
+            if (button != null)
+                button.ed.addEventListener("Click", "getEvent", this);
             else {
                 TexturePic pic = transform.GetChild(i).GetComponent<TexturePic>();
                 if (pic != null)
