@@ -70,16 +70,16 @@ public class DataGrid : IGUI {
 
     }
 
-    internal void setSkin(GUISkin gUISkin) {
-        skin = gUISkin;
+    internal void setSkin(GUISkin skin) {
+        this.skin = skin;
     }
 
     /// <summary>
     /// Automatic ids count 0, 1, 2… across this overload only.
     /// </summary>
-    internal void addItem(string[] item2) {
-        rows.Add(item2);
-        ids[item2] = index;
+    internal void addItem(string[] row) {
+        rows.Add(row);
+        ids[row] = index;
         index++;
     }
 }
