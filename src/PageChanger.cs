@@ -22,7 +22,7 @@ public class PageChanger : IGUI
         this.leftPic = leftPic;
         this.rightPic = rightPic;
         // Example: 25 items at 10 per page gives 3 pages; the shown total is 0 for no items.
-        maxPage = Mathf.Ceil((float)maxItem/(float)pageItemNumber);
+        maxPage = Mathf.Ceil((float)maxItem/pageItemNumber);
         MonoBehaviour.print(maxPage + " " + maxItem + " " + pageItemNumber);
         this.style = style;
         this.leftRect = new Rect(rect.x + 10, height, 100, 100);
