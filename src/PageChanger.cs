@@ -17,7 +17,7 @@ public class PageChanger : IGUI
     public EventDispatcher ed = new EventDispatcher();
     private bool canClick = true;
     private Rect labelRect;
-    public PageChanger(Rect rect, Texture2D leftPic, Texture2D rightPic, int maxItem,int pageItemNumber, GUIStyle style, int height)
+    public PageChanger(Rect rect, Texture2D leftPic, Texture2D rightPic, int maxItem,int pageItemNumber, GUIStyle style, int y)
     {
         this.leftPic = leftPic;
         this.rightPic = rightPic;
@@ -25,9 +25,9 @@ public class PageChanger : IGUI
         maxPage = Mathf.Ceil((float)maxItem/pageItemNumber);
         MonoBehaviour.print(maxPage + " " + maxItem + " " + pageItemNumber);
         this.style = style;
-        this.leftRect = new Rect(rect.x + 10, height, 100, 100);
-        this.labelRect = new Rect(rect.x + rect.width / 2 - 50, height + 25, 100, 50);
-        this.rightRect = new Rect(rect.x + rect.width - 10 - 100, height, 100, 100);
+        this.leftRect = new Rect(rect.x + 10, y, 100, 100);
+        this.labelRect = new Rect(rect.x + rect.width / 2 - 50, y + 25, 100, 50);
+        this.rightRect = new Rect(rect.x + rect.width - 10 - 100, y, 100, 100);
     }
 
     private void draw()
