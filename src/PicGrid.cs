@@ -47,16 +47,14 @@ public class PicGrid : IGUI
     {
         itemList[id] = picName;
         // Example: 25 items in a 5x2 grid gives 3 pages.
-        float f=(float)itemList.Count/(float)(colNum * rowNum);
-        maxPage =(int)Mathf.Ceil(f);
+        maxPage = (int)Mathf.Ceil((float)itemList.Count / (colNum * rowNum));
     }
 
     public void removeItem(object id)
     {
         // Removals wait for FixedUpdate, so none changes itemList while OnGUI walks it.
         removeBuffer.Add(id);
-        float f = (float)itemList.Count / (float)(colNum * rowNum);
-        maxPage = (int)Mathf.Ceil(f);
+        maxPage = (int)Mathf.Ceil((float)itemList.Count / (colNum * rowNum));
         FixedUpdateMono.act(FixedUpdate);
     }
 
