@@ -43,9 +43,9 @@ public class PicGrid : IGUI
         this.colNum = colNum;
         this.height = height;
     }
-    public void addItem(object id, PicLabel picName)
+    public void addItem(object id, PicLabel picLabel)
     {
-        itemList[id] = picName;
+        itemList[id] = picLabel;
         // Example: 25 items in a 5x2 grid gives 3 pages.
         maxPage = (int)Mathf.Ceil((float)itemList.Count / (colNum * rowNum));
     }
@@ -118,9 +118,9 @@ public class PicGrid : IGUI
     }
 
 
-    internal void setBackground(Texture2D texture2D)
+    internal void setBackground(Texture2D background)
     {
-        this.background = texture2D;
+        this.background = background;
     }
 }
 
