@@ -84,10 +84,10 @@ public class PicGrid : IGUI
         }
         // Index of the first item on the current page; earlier entries are skipped by counting.
         int iniNum = page * colNum * rowNum;
-        int temp=0;
+        int index=0;
         foreach (var item in itemList)
         {
-            if(temp++<iniNum)
+            if(index++<iniNum)
                 continue;
             // The invisible button comes before the drawing, so it catches the click while the
             // picture draws over it.
