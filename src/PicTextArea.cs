@@ -110,9 +110,9 @@ public class PicTextArea : IGUI
         }
     }
 
-    internal void setBtnText(string useBtnText,string p)
+    internal void setBtnText(string useBtnText,string cancelBtnText)
     {
-        this.cancelBtnText = p;
+        this.cancelBtnText = cancelBtnText;
         this.useBtnText = useBtnText;
     }
 }
