@@ -71,8 +71,8 @@ public class GUIFrame : MonoBehaviour {
 
     }
 
-    protected void LoadLevel(string p) {
+    protected void LoadLevel(string level) {
         isLoading = true;
-        Application.LoadLevel(p);
+        Application.LoadLevel(level);
     }
 }
