@@ -74,8 +74,8 @@ public class FloatText : MonoBehaviour
         isStart = true;
     }
 
-    public void floatText(string text1) {
-        text = text1;
+    public void floatText(string text) {
+        this.text = text;
         isStart = true;
         targY = Screen.height / 2;
     }
