@@ -85,23 +85,23 @@ public class FloatText : MonoBehaviour
         if (targY >= Screen.height / 2 + 10)
             targY -= Time.deltaTime * 20;
     }
-    internal static FloatText showfloatText(GameObject gameObject, string p, float speed) {
+    internal static FloatText showfloatText(GameObject gameObject, string message, float speed) {
         FloatText text = gameObject.AddComponent<FloatText>();
-        text.floatText(p);
+        text.floatText(message);
         text.speed = speed;
-        Vector2 v3 = Camera.mainCamera.WorldToScreenPoint(gameObject.transform.position);
+        Vector2 screenPos = Camera.mainCamera.WorldToScreenPoint(gameObject.transform.position);
         // Centres the text using 22 px per character, e.g. 10 characters shift it 110 px left. y
         // is flipped to GUI space and raised 80 px.
-        v3 = new Vector2(v3.x - strLength(p) / 2, Screen.height - v3.y - 80);
+        screenPos = new Vector2(screenPos.x - strLength(message) / 2, Screen.height - screenPos.y - 80);
         text.isFloat = true;
-        text.setPos(v3);
+        text.setPos(screenPos);
         text.delayRemove();
         text.delayStop();
         return text;
     }
-    static int strLength(string p) {
-        print(( p.Length * 22));
-        return p.Length * 22;
+    static int strLength(string str) {
+        print(( str.Length * 22));
+        return str.Length * 22;
     }
     private void delayRemove() {
         Invoke("removeText", 1.5f);
