@@ -7,12 +7,12 @@ public class ProgressBar : MonoBehaviour
 {
     float max;
     float current;
-    Transform t;
+    Transform bar;
     Vector3 pos;
     string time;
     void Awake()
     {
-        t = transform.Find("bar");
+        bar = transform.Find("bar");
     }
 
     public void init(float max)
@@ -24,10 +24,10 @@ public class ProgressBar : MonoBehaviour
     /// The argument is added, so pass a negative value to count down. Example: max 60 and
     /// change(-15) gives a scale of 0.75.
     /// </summary>
-    public float change(float decrement)
+    public float change(float delta)
     {
-        current += decrement;
-        t.localScale=new Vector3(current / max,1,1);
+        current += delta;
+        bar.localScale=new Vector3(current / max,1,1);
         time=StringHandle.getTimeString((int)current);
         return current;
     }
