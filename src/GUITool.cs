@@ -56,14 +56,14 @@ public class GUITool {
     /// <summary>
     /// Covers the whole screen; customStyles[2] decides the alignment.
     /// </summary>
-    internal static void LableOnCenter(string p) {
+    internal static void LableOnCenter(string text) {
         GUI.Label(new Rect(0, 0, Screen.width, Screen.height),
-            p, skin.customStyles[2]);
+            text, skin.customStyles[2]);
     }
 
-    internal static void LableOnCenter(string p, GUIStyle gUIStyle) {
+    internal static void LableOnCenter(string text, GUIStyle style) {
         GUI.Label(new Rect(0, 0, Screen.width, Screen.height),
-            p, gUIStyle);
+            text, style);
     }
 
     /// <summary>
