@@ -37,8 +37,8 @@ public class PicNum : MonoBehaviour
             else
             {
                 // Only the characters 0 to 9 are in the lookup.
-                int index = PicNum.index[str.Substring(i, 1)];
-                numTransforms[i].SendMessage("setTexture", nums[index]);
+                int digit = PicNum.index[str.Substring(i, 1)];
+                numTransforms[i].SendMessage("setTexture", nums[digit]);
             }
         }
     }
