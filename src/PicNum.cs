@@ -45,8 +45,7 @@ public class PicNum : MonoBehaviour
 
     public void setLabel(int num)
     {
-        string str = num + string.Empty;
-        setLabel(str); 
+        setLabel(num + string.Empty);
     }
 
 }
