@@ -31,7 +31,7 @@ public class NAlert : MonoBehaviour
 
     }
 
-    public static void show(string str, System.Action action1)
+    public static void show(string str, System.Action confirmHandle)
     {
         instance.gameObject.SetActive(true);
         instance.ub2.gameObject.SetActive(false);
@@ -39,7 +39,7 @@ public class NAlert : MonoBehaviour
         instance.ub3.gameObject.SetActive(true);
         instance.ub3.clickHandle = instance.exit;
         instance.ub1.clickHandle = instance.confirm;
-        instance.confirmHandle = action1;
+        instance.confirmHandle = confirmHandle;
         instance.label1.text = "Confirm";
         instance.label3.text = "Cancel";
         instance.label.text = str;
