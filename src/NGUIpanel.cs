@@ -53,9 +53,9 @@ public class NGUIpanel : MonoBehaviour
         }
     }
 
-    public virtual void mappingAction(System.Action act, string p)
+    public virtual void mappingAction(System.Action act, string name)
     {
-        transform.FindChild(p).GetComponent<UIButton>().clickHandle = act;
+        transform.FindChild(name).GetComponent<UIButton>().clickHandle = act;
     }
 
     /// <summary>
@@ -86,13 +86,13 @@ public class NGUIpanel : MonoBehaviour
         ubtn.clickHandle = action;
     }
 
-    protected void hide(string p)
+    protected void hide(string name)
     {
-        transform.FindChild(p).gameObject.SetActive(false);
+        transform.FindChild(name).gameObject.SetActive(false);
     }
 
-    protected void show(string p)
+    protected void show(string name)
     {
-        transform.FindChild(p).gameObject.SetActive(true);
+        transform.FindChild(name).gameObject.SetActive(true);
     }
 }
