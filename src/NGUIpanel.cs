@@ -64,12 +64,12 @@ public class NGUIpanel : MonoBehaviour
     public void mappingPic(string arg, string name)
     {
         Transform t = transform.Find(name);
-        UIButton lg = t.GetComponent<UIButton>();
-        if (lg != null)
+        UIButton button = t.GetComponent<UIButton>();
+        if (button != null)
         {
-            lg.normalSprite = arg;
-            lg.pressedSprite = arg;
-            lg.hoverSprite = arg;
+            button.normalSprite = arg;
+            button.pressedSprite = arg;
+            button.hoverSprite = arg;
         }
         else
         {
