@@ -36,10 +36,10 @@ public class Gateway : MonoBehaviour {
 		
 	public GUISkin skin;	
 	
-	internal static void ChangeScene(int p)
+	internal static void ChangeScene(int sceneNum)
 	{
 		scene = string.Empty;
-		sceneNum = p;
+		Gateway.sceneNum = sceneNum;
 		Application.LoadLevel ("GateWay");
 		
 	}
