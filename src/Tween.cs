@@ -25,7 +25,7 @@ public class Tween
 		private float acceleration = 0f;
 		private float hasMove = 0f;
 		private float duration;
-		private float deltaTime;
+		private float elapsed;
 		private Camera cam;
 		private float Amplitude;
 		private float speed = 0f;
@@ -460,13 +460,13 @@ public class Tween
     	{
     		// Snaps to the target on the frame after duration elapses; Lerp with a rising fraction
     		// from the current size eases out.
-    		if (deltaTime >= duration) {
+    		if (elapsed >= duration) {
     			cam.orthographicSize = field;
     			st.isDestroy = true;
     			return;
     		}
-    		deltaTime += Time.deltaTime;
-    		cam.orthographicSize = Mathf.Lerp (cam.orthographicSize, field, deltaTime / duration);
+    		elapsed += Time.deltaTime;
+    		cam.orthographicSize = Mathf.Lerp (cam.orthographicSize, field, elapsed / duration);
     	}
     	
     	public void zoomIng ()
