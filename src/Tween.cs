@@ -257,13 +257,13 @@ public class Tween
 			tween.moveObject.localPosition = tween.oriPos;
 		}
 		
-		internal static void LookAt (Transform camera, Transform model, float p)
+		internal static void LookAt (Transform camera, Transform model, float duration)
 		{
 			Tween tween = new Tween();
 			tween.st = SharpTimer.update (tween, "look");
 			tween.moveObject = camera;
 			tween.moveObject2 = model;
-			tween.duration	= p;
+			tween.duration	= duration;
 		}
 		
 		public void look ()
