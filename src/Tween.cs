@@ -496,11 +496,11 @@ public class Tween
 	/// </summary>
 	internal static void jump (GameObject gameObject, float distance, float height, float time)
 	{
-		Vector3[] hits = new Vector3[2];
-		hits[0] = gameObject.transform.position + gameObject.transform.forward * distance/2f + new Vector3(0, height, 0);
-		hits[1] = gameObject.transform.position + gameObject.transform.forward * distance;
+		Vector3[] path = new Vector3[2];
+		path[0] = gameObject.transform.position + gameObject.transform.forward * distance/2f + new Vector3(0, height, 0);
+		path[1] = gameObject.transform.position + gameObject.transform.forward * distance;
 		
-		iTween.MoveTo (gameObject, iTween.Hash ("path", hits, "time", time, "easeType", "linear", "oncomplete", "finish"));
+		iTween.MoveTo (gameObject, iTween.Hash ("path", path, "time", time, "easeType", "linear", "oncomplete", "finish"));
 	}
 	
 	    static Dictionary<string, int> ar = new Dictionary<string, int>
