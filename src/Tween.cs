@@ -120,7 +120,7 @@ public class Tween
 		/// </summary>
 		internal static Tween moveByAcceleration (Transform t, string axis, float acceleration, int distance, float speed)
 		{
-			Tween tween = moveByAcceleration(t, axis, acceleration, (float)distance);
+			Tween tween = moveByAcceleration(t, axis, acceleration, distance);
 			tween.speed = speed;
 			return tween;
 		}
