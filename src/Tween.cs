@@ -356,14 +356,14 @@ public class Tween
 			// objects.
 			battleTween [t] = (name += 1);
 			
-			iTween.MoveBy (t, iTween.Hash (axis, distance, "easeType", easeTypeIndex [(int)Index], "time", time, "oncomplete", "finish", "name", name + string.Empty));
+			iTween.MoveBy (t, iTween.Hash (axis, distance, "easeType", easeTypeIndex [(int)Index], "time", time, "oncomplete", "finish", "name", name.ToString()));
 		}
 		
 		public static void moveBy (GameObject t, string axis, float distance, float time, easeType Index, float delay)
 		{
 			battleTween [t] = (name += 1);
 			
-			iTween.MoveBy (t, iTween.Hash (axis, distance, "easeType", easeTypeIndex [(int)Index], "time", time, "oncomplete", "finish", "name", name + string.Empty, "delay", delay));
+			iTween.MoveBy (t, iTween.Hash (axis, distance, "easeType", easeTypeIndex [(int)Index], "time", time, "oncomplete", "finish", "name", name.ToString(), "delay", delay));
 		}
 		
 		internal static void moveTo (GameObject gameObject, Vector3 position, float time, easeType Index)
