@@ -289,10 +289,10 @@ public class PrebabeLoader{
 	/// Every instance made here is announced as an "InitPrefabe" occurrence carrying the new
 	/// object, so listeners see it before the caller does.
 	/// </summary>
-	public static GameObject Instantiate(object p){
+	public static GameObject Instantiate(object key){
 		
-		MonoBehaviour.print(p);
-		GameObject res = (GameObject)UnityEngine.Object.Instantiate (load (p));
+		MonoBehaviour.print(key);
+		GameObject res = (GameObject)UnityEngine.Object.Instantiate (load (key));
 
 		
 		ed.dispatchEvent(new Occurrence("InitPrefabe",res));
@@ -304,8 +304,8 @@ public class PrebabeLoader{
 	/// The parent is set first, then the local position is zeroed, so the object sits exactly at
 	/// the parent's origin whatever the prefab's own position was.
 	/// </summary>
-	public static GameObject Instantiate(object p,Transform transform){
-		GameObject res = (GameObject)UnityEngine.Object.Instantiate (load (p));
+	public static GameObject Instantiate(object key,Transform transform){
+		GameObject res = (GameObject)UnityEngine.Object.Instantiate (load (key));
 		res.transform.parent = transform;
 		res.transform.localPosition = Vector3.zero;
 
@@ -316,15 +316,15 @@ public class PrebabeLoader{
 	/// <summary>
 	/// Loads a raw Resources path without the table; a missing resource makes Instantiate fail.
 	/// </summary>
-	public static GameObject InstantiateByString(string p){
-		GameObject res = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(p));
+	public static GameObject InstantiateByString(string path){
+		GameObject res = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
 
 		ed.dispatchEvent(new Occurrence("InitPrefabe",res));
 		return res;
 	}
 	
-	public static GameObject InstantiateByString(string p,Transform transform){
-		GameObject res = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(p));
+	public static GameObject InstantiateByString(string path,Transform transform){
+		GameObject res = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
 		res.transform.parent = transform;
 		res.transform.localPosition = Vector3.zero;
 		ed.dispatchEvent(new Occurrence("InitPrefabe",res)); 
