@@ -334,20 +334,20 @@ public class PrebabeLoader{
 	#endregion
 
 	/// <summary>
-	/// Redirects every path containing "Prefabe/GUI" to the numbered folder, e.g. with p = 2,
+	/// Redirects every path containing "Prefabe/GUI" to the numbered folder, e.g. with dir = 2,
 	/// "Prefabe/GUI/Map" becomes "Prefabe/GUI2/Map".
 	/// </summary>
-	internal static void changeGUIdir (int p)
+	internal static void changeGUIdir (int dir)
 	{
 		// Changes are collected first and applied afterwards, because assigning into the
 		// dictionary while enumerating it would throw.
 		Dictionary<object,string> newAddresses = new Dictionary<object, string>();
 		foreach(KeyValuePair<object,string> pair in addresses){
-			// Calls are not idempotent: a second call with p = 3 turns "Prefabe/GUI2/Map" into
+			// Calls are not idempotent: a second call with dir = 3 turns "Prefabe/GUI2/Map" into
 			// "Prefabe/GUI32/Map".
 			if(pair.Value.IndexOf("Prefabe/GUI")!=-1){
 				string newval = pair.Value;
-				newval = newval.Replace("Prefabe/GUI","Prefabe/GUI"+p);
+				newval = newval.Replace("Prefabe/GUI","Prefabe/GUI"+dir);
 				newAddresses[pair.Key] = newval;
 			}
 		}
