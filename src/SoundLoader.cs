@@ -76,10 +76,10 @@ public class SoundLoader {
 	/// Replaces the clip on the main camera's audio source, so a new sound cuts off the one already
 	/// playing. This requires a main camera with an AudioSource.
 	/// </summary>
-	internal static void play (string p)
+	internal static void play (string key)
 	{
 
-		Camera.main.audio.clip = load(p);
+		Camera.main.audio.clip = load(key);
 		Camera.main.audio.Play();
 	}
 }
