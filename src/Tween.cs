@@ -376,9 +376,9 @@ public class Tween
 			iTween.MoveTo (gameObject, iTween.Hash ("position", position, "easeType", easeTypeIndex [(int)Index], "time", time, "oncomplete", "finish", "delay", delay));
 		}
 		
-		internal static void rotateTo (GameObject gameObject, float raidus, string axis)
+		internal static void rotateTo (GameObject gameObject, float angle, string axis)
 		{
-			iTween.RotateTo (gameObject, iTween.Hash (axis, raidus, "easeType", "linear", "time", 0.1f, "delay", 0.1, "oncomplete", "finish"));
+			iTween.RotateTo (gameObject, iTween.Hash (axis, angle, "easeType", "linear", "time", 0.1f, "delay", 0.1, "oncomplete", "finish"));
 		}
 		
 		internal static void rotateBy (GameObject gameObject, Vector3 amount, float time)
@@ -386,9 +386,9 @@ public class Tween
 			iTween.RotateBy (gameObject, amount, time);
 		}
 		
-		internal static void rotateTo (GameObject gameObject, float raidus, string axis, float time)
+		internal static void rotateTo (GameObject gameObject, float angle, string axis, float time)
 		{
-			iTween.RotateTo (gameObject, iTween.Hash (axis, raidus, "easeType", "linear", "time", time, "delay", 0.1, "oncomplete", "finish"));
+			iTween.RotateTo (gameObject, iTween.Hash (axis, angle, "easeType", "linear", "time", time, "delay", 0.1, "oncomplete", "finish"));
 		}
 		
 		internal static EventDispatcher ZoomInAndOut (Camera cam)
