@@ -145,7 +145,7 @@ public class DisasterManager {
         MonoBehaviour.print(dr.isWork);
         if (dr.isWork)
         {
-            model.action.action(dr.index);
+            model.action.action(dr.target);
         }
         TouchCamera.enabel();
         EventManager.Start();
@@ -172,7 +172,7 @@ public class DisasterManager {
 
         // Input and camera are frozen only when a target tile exists; disasterLogic later undoes
         // this after the 2-second delay.
-        if (dr.index != null)
+        if (dr.target != null)
         {
             playAnimation(plan.type);
             TouchCamera.disabel();
@@ -184,7 +184,7 @@ public class DisasterManager {
     private void playAnimation(DisasterModel.Type type) {
         Sim.CameraRecover();
         PrebabeLoader.Instantiate(ViewProperty.disasterView[type]);
-        PrebabeLoader.Instantiate(ViewProperty.disasterView[type] + "Building", dr.index.transform);
+        PrebabeLoader.Instantiate(ViewProperty.disasterView[type] + "Building", dr.target.transform);
 
         name.text = DisasterProperty.detail[type].name;
         name.GetComponent<TweenAlpha>().PlayForward();
@@ -201,7 +201,7 @@ public class DisasterManager {
     private int planIndex = 0;
     public void cancelAnimation()
     {
-        PrebabeLoader.Instantiate("CancelAnimation", dr.index.transform);
+        PrebabeLoader.Instantiate("CancelAnimation", dr.target.transform);
     }
 
     public void action() {
@@ -218,7 +218,7 @@ public class DisasterManager {
 
         // With no target no animation runs, so the warning is refreshed here instead of in
         // disasterLogic.
-        if (dr.index == null)
+        if (dr.target == null)
         {
             disasterInit();
         }

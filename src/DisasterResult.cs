@@ -4,11 +4,11 @@ using UnityEngine;
 /// Whether a disaster took effect on the given building.
 /// </summary>
 public class DisasterResult {
-	public Building index;
+	public Building target;
 	public bool isWork;
 	
-	public DisasterResult(bool isWork, Building index){
+	public DisasterResult(bool isWork, Building target){
 		this.isWork = isWork;
-		this.index = index;
+		this.target = target;
 	}
 }

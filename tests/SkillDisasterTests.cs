@@ -237,7 +237,7 @@ public class SkillDisasterTests
 
         tile(8).changeTo(T.Desert);
         Assert.Empty(dry.getGrids(sim()));
-        Assert.Null(dry.getResult(sim(), new List<int>()).index);
+        Assert.Null(dry.getResult(sim(), new List<int>()).target);
     }
 
     [Fact]
