@@ -14,7 +14,7 @@ public class PicNum : MonoBehaviour
         index = new Dictionary<string, int>();
         for (int i = 0; i < 10; i++)
 		{
-            index[i + string.Empty] = i;
+            index[i.ToString()] = i;
 		}
     }
     void Awake()
@@ -45,7 +45,7 @@ public class PicNum : MonoBehaviour
 
     public void setLabel(int num)
     {
-        setLabel(num + string.Empty);
+        setLabel(num.ToString());
     }
 
 }
