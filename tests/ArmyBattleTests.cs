@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 6, jobs 11-13 through the host: the force panel, battles on camps, invaders.</summary>
+/// <summary>Through the host: the force panel, battles on camps, invaders.</summary>
 public class ArmyBattleTests
 {
     StringWriter screen = new StringWriter();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 20: the battle data classes, BattleLevel's cost and save, Hero, Monster and the view of
+/// <summary>The battle data classes, BattleLevel's cost and save, Hero, Monster and the view of
 /// a unit's data.</summary>
 public class BattleDataTests
 {

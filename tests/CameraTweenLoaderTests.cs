@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 and 19: the camera and its input, the layout helpers, the loaders. Job 18: EffectsTests.</summary>
+/// <summary>The camera and its input, the layout helpers, the loaders. Tweens and effects: EffectsTests.</summary>
 public class CameraTweenLoaderTests
 {
     /// <summary>Calls a static member, public or internal.</summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static CameraTweenLoaderTests;
 
-/// <summary>Job 18: Tween's motions (its own through SharpTimer, and iTween's), CameraTween, the effect components.</summary>
+/// <summary>Tween's motions (its own through SharpTimer, and iTween's), CameraTween, the effect components.</summary>
 public class EffectsTests
 {
     public class Finish : MonoBehaviour

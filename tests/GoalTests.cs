@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: each stage rule of StageProperty.initWin, and the win and lose panels.</summary>
+/// <summary>Each stage rule of StageProperty.initWin, and the win and lose panels.</summary>
 public class GoalTests
 {
     static Sim sim() { return PlayTests.sim(); }

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17, the OnGUI toolkit, set up as a scene or caller does it, driven by frames, mouse
+/// <summary>The OnGUI toolkit, set up as a scene or caller does it, driven by frames, mouse
 /// and typed text.</summary>
 public class GuiToolkitTests : IDisposable
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5-7 played through the host: build, upgrade and destroy, income and storage.</summary>
+/// <summary>Played through the host: build, upgrade and destroy, income and storage.</summary>
 public class PlayTests
 {
     /// <summary>The stage's game scene through the host, mission panel closed.</summary>
@@ -32,7 +32,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void job5_buildOnGrassPaysAndTakesThreeTicks()
+    public void buildOnGrassPaysAndTakesThreeTicks()
     {
         CommandRunner r = play(1);
         r.execute("tap di7");
@@ -67,7 +67,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void job6_upgradeMenuShowsBonusAndPriceUpgradesAndDestroyRefunds()
+    public void upgradeMenuShowsBonusAndPriceUpgradesAndDestroyRefunds()
     {
         CommandRunner r = play(1);
         build(r, 7, "BuildingMenu/choice1");
@@ -102,7 +102,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void job7_incomeEveryFourTicksWithNeighbourBuffCappedByStorage()
+    public void incomeEveryFourTicksWithNeighbourBuffCappedByStorage()
     {
         CommandRunner r = play(2);
         build(r, 7, "BuildingMenu/choice1");

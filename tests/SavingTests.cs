@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: what the game saves through FileHandler in Application.persistentDataPath.</summary>
+/// <summary>What the game saves through FileHandler in Application.persistentDataPath.</summary>
 public class SavingTests
 {
     [Fact]

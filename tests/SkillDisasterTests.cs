@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using T = Building.BuildingTypes;
 
-/// <summary>Issue 5, jobs 9 and 10 through the host: the skill panel and skills, the stage's disasters.</summary>
+/// <summary>Through the host: the skill panel and skills, the stage's disasters.</summary>
 public class SkillDisasterTests
 {
     CommandRunner play(string stage)

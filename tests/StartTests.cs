@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 3: the start through the host's scenes and commands: title, GateWay, stage select,
+/// <summary>The start through the host's scenes and commands: title, GateWay, stage select,
 /// stage start with its top menu.</summary>
 public class StartTests
 {
